@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class HammerGoblin : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,142 @@
+using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
+
+public class LaserBouncePlate1 : MonoBehaviour
+{
+    public float rotateSpeed = 20.0f;
+    public float maxClamp = 90.0f;
+    public float minClamp;
+    /// <summary>
+    /// Starts at 0 instead of reading the transform, so the first active frame sets the plate to
+    /// the clamp of 0, whatever its placed angle.
+    /// </summary>
+    private float zRotation;
+    public bool CanOperate;
+    private float pressed;
+    public bool canActivate;
+    public PlayerController playerScript;
+    private float nextTimeToSerch;
+    public GameObject ActionButton;
+    private Outline OutlineScript1;
+    public GameObject ShootBase;
+    private Outline OutlineScript2;
+    private bool oFF;
+    public OnTriggerEnterMakeLaserBoolActive TriggerObject;
+    void Awake()
+    {
+        OutlineScript1 = GetComponent<Outline>();
+        OutlineScript2 = ShootBase.GetComponent<Outline>();
+    }
+    // Start is called before the first frame update
+    void Start()
+    {
+        CanOperate = false;
+        ActionButton.SetActive(false);
+        // The outlines show for 0.1 s at start, then Off hides them.
+        OutlineScript1.enabled = true;
+        OutlineScript2.enabled = true;
+        oFF = true;
+        Invoke("Off", 0.1f);
+    }
+    private void Off()
+    {
+        OutlineScript1.enabled = false; OutlineScript2.enabled = false;
+    }
+
+
+    // Update is called once per frame
+    void Update()
+    {
+        // oFF stays false once the plate has been used, so from then on the outlines hide whenever
+        // control is released.
+        if (oFF == false)
+        {
+            if (canActivate == false)
+            {
+                OutlineScript1.enabled = false;
+                OutlineScript2.enabled = false;
+
+            }
+        }
+
+        // Searches for the player at most every 0.5 s until one is found.
+        if (playerScript == null)
+        {
+            FindPler();
+        }
+        if (TriggerObject.inTrigger == true)
+        {
+            ActionButton.SetActive(true);
+        }
+        else
+        {
+            // Outside the trigger a hide is queued 0.2 s out every frame.
+            Invoke("ActionButonOff", 0.2f);
+        }
+        if (TriggerObject.inTrigger == true)
+        {
+            // Toggling requires the player to be grounded, idle and not attacking; playerScript
+            // must already be set here.
+            if (playerScript.isGrounded == true)
+            {
+                if (playerScript.anim.GetCurrentAnimatorStateInfo(0).IsTag("Attack") == false)
+                {
+                    if (playerScript.anim.GetCurrentAnimatorStateInfo(0).IsTag("Idle"))
+                    {
+                        float input = CrossPlatformInputManager.GetAxis("Vertical");
+                        // pressed holds the last Vertical value, so a held key toggles only once,
+                        // and returning to 0 re-arms it.
+                        if (input != pressed)
+                        {
+                            pressed = input;
+                            if (input != 0)
+                            {
+                                // canActivate and playerControlled flip together, handing control
+                                // between the plate and the player.
+                                canActivate = !canActivate;
+                                AudioManager.instance.PlaySound("InteractArrowShooter");
+                                playerScript.playerControlled = !playerScript.playerControlled;
+                            }
+
+
+                        }
+                    }
+                }
+            }
+        }
+        RotateAndFire();
+    }
+    private void RotateAndFire()
+    {
+        if (canActivate == true)
+        {
+            OutlineScript1.enabled = true;
+            OutlineScript2.enabled = true;
+            oFF = false;
+            // While the plate is operated, the player is held still and animated as not moving.
+            playerScript.myRB.velocity = Vector2.zero;
+            playerScript.anim.SetFloat("speed", 0);
+            // Full right input at rotateSpeed 20 turns 20° per second (about 0.33° per frame at 60
+            // fps), and right input lowers the angle.
+            zRotation -= CrossPlatformInputManager.GetAxis("Horizontal") * rotateSpeed * Time.deltaTime;
+            zRotation = Mathf.Clamp(zRotation, minClamp, maxClamp);
+            transform.eulerAngles = new Vector3(0f, 0f, zRotation);
+        }
+    }
+    private void FindPler()
+    {
+        if (nextTimeToSerch <= Time.time)
+        {
+            GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
+            if (searchResult != null)
+            {
+                playerScript = searchResult.GetComponent<PlayerController>();
+            }
+            nextTimeToSerch = Time.time + 0.5f;
+        }
+    }
+    private void ActionButonOff()
+    {
+        ActionButton.SetActive(false);
+    }
+}

@@ -1,0 +1,67 @@
+using UnityEngine.UI;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LevelSelector : MonoBehaviour
+{
+    [SerializeField]
+    private Button[] levelButtons;
+
+    [SerializeField]
+    private string prefabToLoad;
+
+    public SceneFader fader;
+    bool Executer = true;
+   
+    private void Start()
+    {
+        int levelReached = PlayerPrefs.GetInt("levelReached", 1);
+        for (int i = 0; i < levelButtons.Length; i++)
+        {
+            if (i + 1 > levelReached)
+            {
+                levelButtons[i].interactable = false;
+
+            }
+        }
+        
+    }
+
+    public void Select(string levelName)
+    {
+        if (PlayerPrefs.GetInt("FIRTSTIMETUTORIAL", 1) == 1)
+        {
+            if (Executer == true)
+            {
+                AudioManager.instance.PlaySound("MenuButton");
+                LO_LoadingScreen.prefabName = prefabToLoad;
+                LO_LoadingScreen.LoadScene("Tutorial");
+                Executer = false;
+                
+            }
+            else
+            {
+                return;
+            }
+
+        }
+        else
+        {
+            if (Executer == true)
+            {
+                AudioManager.instance.PlaySound("MenuButton");
+                LO_LoadingScreen.prefabName = prefabToLoad;
+                LO_LoadingScreen.LoadScene(levelName);
+                Executer = false;
+               
+            }
+            else
+            {
+                return;
+            }
+
+        }
+        
+    }
+    
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+
+/// <summary>
+/// A mounting trigger on the horse's child. leftSide tells which side this trigger covers.
+/// </summary>
+public class MountHorse : MonoBehaviour
+{
+    
+    public bool leftSide;
+
+    private HorseControlPlayer hcp;
+    private PlayerController cc;
+
+    
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        hcp = GetComponentInParent<HorseControlPlayer>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        MountStart();
+
+    }
+
+    public void MountStart()
+    {
+       
+        
+        
+    }
+    void OnTriggerStay2D(Collider2D other)
+    {
+        // Mounting is offered only while no player controls the horse.
+        if(!hcp.playerControlled)
+        {
+            if(other.GetComponent<PlayerController>())
+            {
+                cc = other.GetComponent<PlayerController>();
+
+                // The rider's side follows whichever side's trigger they are standing in.
+                if(cc.playerControlled)
+                {
+                    cc.EnableMounting(hcp.transform);
+                    if(leftSide)
+                    {
+                        hcp.riderAtLeftSide = true;
+                    }
+                    else
+                    {
+                        hcp.riderAtLeftSide = false;
+                    }
+                }
+            }
+        } 
+        
+    }
+
+    /// <summary>
+    /// Only the player recorded during stay loses mounting, so other leaving colliders do nothing.
+    /// </summary>
+    void OnTriggerExit2D(Collider2D other)
+    {
+        if(other.GetComponent<PlayerController>() != null)
+        {
+            if(cc != null)
+            {
+                if(cc == other.GetComponent<PlayerController>())
+                {
+                    cc.DisableMounting();
+                    cc = null;
+                }
+            }
+        }
+    }
+}

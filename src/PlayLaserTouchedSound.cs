@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayLaserTouchedSound : MonoBehaviour
+{
+
+
+    private void OnEnable()
+    {
+        AudioManager.instance.PlaySound("DoorLightOnSound");
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class PlayerDeadDestroyObj : MonoBehaviour
+{
+
+    [SerializeField] private GameObject DestroyObj;
+
+
+
+   
+
+    void Update()
+    {
+       if(GameMaster.gm.PlayerIsDead)
+        {
+            Destroy(DestroyObj);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+
+public class PortalActivate : MonoBehaviour
+{
+    public Button_Script B1;
+    public Button_Script B2;
+    public GameObject PortalEffect;
+    public GameObject Portal;
+    void Start()
+    {
+        Portal.SetActive(false);
+   
+    }
+
+    void FixedUpdate()
+    {
+        if(B1.IsPressed && B2.IsPressed)
+        {
+            StartCoroutine(coRoutineTest(3.0f));
+        }
+    }
+
+    IEnumerator coRoutineTest(float waitTime)
+    {
+
+
+        yield return new WaitForSeconds(waitTime);
+        PortalEffect.SetActive (true);
+        Portal.SetActive(true);
+    }
+}
