@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class PortalActivate : MonoBehaviour
 {
-    public Button_Script B1;
-    public Button_Script B2;
+    public PortalActivateButton B1;
+    public PortalActivateButton B2;
     public GameObject PortalEffect;
     public GameObject Portal;
     void Start()
