@@ -47,12 +47,12 @@ public class FirePuzzleLever3 : MonoBehaviour
             animObject1.SetBool("press", true);
             animObject2.SetBool("press", true);
         }
-        if (animObject1.GetBool("press") == true && animObject2.GetBool("press") == true)
+        else if (animObject1.GetBool("press") == true && animObject2.GetBool("press") == true)
         {
             animObject1.SetBool("press", false);
             animObject2.SetBool("press", false);
         }
-        if (animObject1.GetBool("press") == true && animObject2.GetBool("press") == false)
+        else if (animObject1.GetBool("press") == true && animObject2.GetBool("press") == false)
         {
             animObject1.SetBool("press", false);
             animObject2.SetBool("press", true);
@@ -70,12 +70,12 @@ public class FirePuzzleLever3 : MonoBehaviour
             animObject1.SetBool("press", true);
             animObject2.SetBool("press", true);
         }
-        if (animObject1.GetBool("press") == true && animObject2.GetBool("press") == true)
+        else if (animObject1.GetBool("press") == true && animObject2.GetBool("press") == true)
         {
             animObject1.SetBool("press", false);
             animObject2.SetBool("press", false);
         }
-        if (animObject1.GetBool("press") == true && animObject2.GetBool("press") == false)
+        else if (animObject1.GetBool("press") == true && animObject2.GetBool("press") == false)
         {
             animObject1.SetBool("press", false);
             animObject2.SetBool("press", true);

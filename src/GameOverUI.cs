@@ -61,7 +61,7 @@ public class GameOverUI : MonoBehaviour
     public void Menu()
     {
         AudioManager.instance.PlaySound("MenuButton");
-        sceneFader.FadeOutRespawn();
+        sceneFader.StartCoroutine(sceneFader.FadeOutRespawn());
         LO_LoadingScreen.prefabName = prefbToLoad;
         LO_LoadingScreen.LoadScene("Menu");
         if (Advertisement.IsReady("fullscreenimagead"))

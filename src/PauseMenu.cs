@@ -96,7 +96,7 @@ public class PauseMenu : MonoBehaviour
         // timeScale persists across scenes, so it is restored before leaving.
         Time.timeScale = 1f;
         GameIsPaused = false;
-        sceneFader.FadeOutRespawn();
+        sceneFader.StartCoroutine(sceneFader.FadeOutRespawn());
         // Set before LoadScene so the loading screen uses this style.
         LO_LoadingScreen.prefabName = prefabToLoad;
         LO_LoadingScreen.LoadScene("Menu");
