@@ -51,11 +51,6 @@ namespace UnityEngine
         public bool GetTrigger(string name) { Entry e = Get(triggers, name, false); return e != null && e.value != 0; }
 
         public void SetLayerWeight(int layerIndex, float weight) { Get(weights, layerIndex.ToString(), true).value = weight; }
-        public float GetLayerWeight(int layerIndex)
-        {
-            Entry e = Get(weights, layerIndex.ToString(), false);
-            return e != null ? e.value : (layerIndex == 0 ? 1 : 0);
-        }
 
         public void Play(string stateName) { Play(stateName, 0); }
         public void Play(string stateName, int layer) { Get(states, layer.ToString(), true).text = stateName; }

@@ -38,9 +38,7 @@ namespace UnityEngine
 
 		// Host side.
 		public static void PressKey(KeyCode key) => state.Press(Key(key));
-		public static void ReleaseKey(KeyCode key) => state.Release(Key(key));
 		public static void PressButton(string name) => state.Press("button:" + name);
-		public static void ReleaseButton(string name) => state.Release("button:" + name);
 		public static void SetAxis(string name, float value) => state.SetAxis(name, value);
 		public static void SetMouseButton(int button, bool pressed)
 		{

@@ -72,7 +72,6 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float gravityScale = 1f;
-        public float mass = 1f;
         public RigidbodyConstraints2D constraints;
         public RigidbodyType2D bodyType;
 
@@ -82,12 +81,12 @@ namespace UnityEngine
             set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic;
         }
 
-        public void AddForce(Vector2 force) { velocity += force / mass; }
+        public void AddForce(Vector2 force) { velocity += force; }
 
         public void AddRelativeForce(Vector2 force)
         {
             Vector3 f = transform.rotation * new Vector3(force.x, force.y, 0);
-            velocity += new Vector2(f.x, f.y) / mass;
+            velocity += new Vector2(f.x, f.y);
         }
     }
 
