@@ -66,7 +66,7 @@ public class TrapJobsTests : Fresh
     }
 
     [Fact]
-    public void Job05_LethalTraps()
+    public void Job5_LethalTraps()
     {
         PlayerPrefs.SetInt("SavedLife", 20);
         level = Level.Build();
@@ -134,7 +134,7 @@ public class TrapJobsTests : Fresh
     }
 
     [Fact]
-    public void Job06_MovingHazards()
+    public void Job6_MovingHazards()
     {
         GameObject player = Zone("Player", "Player");
         GameObject holder = Zone("FireHolder"), flame = Make("Flame", holder.transform);
@@ -210,7 +210,7 @@ public class TrapJobsTests : Fresh
     }
 
     [Fact]
-    public void Job07_LevelResetOnDeath()
+    public void Job7_LevelResetOnDeath()
     {
         level = Level.Build();
         GameMaster g = level.gm;
@@ -288,7 +288,7 @@ public class TrapJobsTests : Fresh
     }
 
     [Fact]
-    public void Job08_SlowMotionSwitches()
+    public void Job8_SlowMotionSwitches()
     {
         level = Level.Build();
         GameObject p = Level.Player();
