@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -24,16 +25,14 @@ public class Level
         "LaserBounceSound", "Fountain", "BoxMoveSound", "MenuButton"
     };
 
-    public static Level Build()
+    // The level, its AudioManager holding the level's sounds and any extra ones.
+    public static Level Build(params string[] extraSounds)
     {
         var level = new Level();
         SceneManager.SetBuildScenes("Menu", "Tutorial", "Level1", "Level2");
         SceneManager.SetActiveScene("Level1");
 
-        GameObject audio = Host.Make("AudioManager", Vector3.zero);
-        var sounds = new Sound[Sounds.Length];
-        for (int i = 0; i < sounds.Length; i++) sounds[i] = new Sound { name = Sounds[i], clip = new AudioClip(Sounds[i]) };
-        Host.Add<AudioManager>(audio, "sounds", sounds);
+        Audio(Sounds.Concat(extraSounds).ToArray());
         Host.Add<MoneyManager>(Host.Make("MoneyManager", Vector3.zero));
 
         GameObject ground = Host.Make("Ground", new Vector3(27.5f, GroundTop - 0.5f), null, "Ground", GroundLayer);
@@ -107,6 +106,13 @@ public class Level
         Host.Load();
         level.player.SetActive(true);
         return level;
+    }
+
+    // An AudioManager holding a sound of each name.
+    public static AudioManager Audio(params string[] names)
+    {
+        return Host.Add<AudioManager>(Host.Make("AudioManager", Vector3.zero), "sounds",
+            names.Select(n => new Sound { name = n, clip = new AudioClip(n) }).ToArray());
     }
 
     // The player prefab: body, animator, ground check and ragdoll, with the controller's serialized settings.

@@ -15,14 +15,11 @@ public class BossHorseJobsTests : Fresh
     Image fill;
     HorseControlPlayer hcp;
 
-    // Extra sounds: this AudioManager loads first.
     void Build(params string[] extra)
     {
-        Host.Add<AudioManager>(Obj("Audio"), "sounds", Level.Sounds.Concat(extra).Select(n => new Sound { name = n, clip = new AudioClip(n) }).ToArray());
-        level = Level.Build();
+        level = Level.Build(extra);
     }
 
-    static AudioSource Src(string name) => AudioManager.instance.GetComponents<AudioSource>().First(s => s.clip.name == name);
     static void Near(float e, float a) => Assert.InRange(a, e - 0.01f, e + 0.01f);
     static bool In(PlayerController p, string state) => p.anim.GetCurrentAnimatorStateInfo(0).IsName(state);
     static GameObject Sword() => Level.Player().transform.Find("Sword").gameObject;
@@ -111,20 +108,20 @@ public class BossHorseJobsTests : Fresh
         GameObject song = Trig("BossSong", 2f); Host.Add<OnTriggerPlayBossLevelSong>(song); EnemyBoss boss = Boss("EnemyBossBlack", 6f); Host.Load();
         GameObject player = level.player, sword = Sword(), go = boss.gameObject;
         AudioManager.instance.PlaySound("LevelSong"); Step(); Host.Enter(song, player); Host.Enter(song, player);
-        Assert.True(!Src("LevelSong").isPlaying && Src("BossLevelSong").playCount == 1);
+        Assert.True(!Sound("LevelSong").isPlaying && Sound("BossLevelSong").playCount == 1);
         // maxDamage 5: hit 15, combo hit 25.
         Host.Enter(sword, go); Near(25f / 40f, fill.fillAmount);
-        Assert.True(boss.GetComponentInChildren<Canvas>().enabled && Src("EnemyHit").isPlaying); player.SendMessage("ComboDamage");
+        Assert.True(boss.GetComponentInChildren<Canvas>().enabled && Sound("EnemyHit").isPlaying); player.SendMessage("ComboDamage");
         Host.Enter(sword, go); float died = Time.time;
         Assert.True(boss.IsDead && fill.fillAmount == 0 && !player.GetComponent<PlayerController>().LastStrongAttack && boss.MyAnimator.GetTrigger("die"));
-        Assert.True(Src("DeathBlackBoss").isPlaying && Src("LevelSong").isPlaying && !Src("BossLevelSong").isPlaying); Host.Enter(sword, go);
+        Assert.True(Sound("DeathBlackBoss").isPlaying && Sound("LevelSong").isPlaying && !Sound("BossLevelSong").isPlaying); Host.Enter(sword, go);
         LootFollow loot = Assert.Single(UnityEngine.Object.FindObjectsOfType<LootFollow>());
         Assert.Equal(go.transform.position, loot.transform.position);
         Assert.True(Until(() => (loot.transform.position - player.transform.position).magnitude < 0.05f, 1f));
         Host.Enter(loot.transform.GetChild(0).gameObject, player); Step(); Assert.True(MoneyManager.Money == 50 && loot == null);
         // Platform up at 1.5 s; hidden at 5 s, gone at 10 s.
         float y = platform.transform.position.y; Assert.True(Until(() => platform.transform.position.y > y + 0.01f, 2f) && Time.time - died >= 1.5f);
-        Step(5); Assert.Equal(1, Src("SmallPlatformMoveQuick").playCount); Assert.True(Until(() => !go.activeSelf, 4f));
+        Step(5); Assert.Equal(1, Sound("SmallPlatformMoveQuick").playCount); Assert.True(Until(() => !go.activeSelf, 4f));
         Assert.InRange(Time.time - died, 4.9f, 5.1f); Assert.True(Until(() => boss == null, 5.5f)); Assert.Empty(StandIn.exceptions);
     }
 
@@ -139,7 +136,7 @@ public class BossHorseJobsTests : Fresh
         // Respawned, kills the goblin: gone at 1 s.
         Assert.True(Until(() => Level.Player() != null, 1f)); Step(); sword = Sword();
         for (int i = 0; i < 3; i++) Host.Enter(sword, goblin.gameObject);
-        Assert.True(goblin.IsDead && Src("HammerGoblinDeath").isPlaying && Src("SmallOrangeDevilDeath").playCount == 0);
+        Assert.True(goblin.IsDead && Sound("HammerGoblinDeath").isPlaying && Sound("SmallOrangeDevilDeath").playCount == 0);
         Assert.False(Until(() => goblin == null, 0.9f)); Assert.True(Until(() => goblin == null, 0.2f)); Assert.Empty(StandIn.exceptions);
     }
 
@@ -152,17 +149,17 @@ public class BossHorseJobsTests : Fresh
         Transform cam = level.cameraFollow.transform; Mount(player); Assert.True(actionBut.activeSelf && pc.canMount); float camX = cam.position.x;
         Step(); Cpi.SetButtonUp("Action");
         Assert.True(pc.mounted && hcp.playerControlled && player.transform.parent == rider.transform && pc.myRB.isKinematic);
-        Assert.True(pc.anim.GetBool("Riding") && In(pc, "RightMount") && Src("HorseRunSound").isPlaying);
+        Assert.True(pc.anim.GetBool("Riding") && In(pc, "RightMount") && Sound("HorseRunSound").isPlaying);
         Near(camX + 7f, cam.position.x);
         // Riding; right speeds up, Jump lifts.
         for (int i = 0; i < 25; i++) { Step(); Host.Move(body, Level.GroundTop); }
         Near(9f, body.velocity.x); Assert.True(horse.transform.position.x > 7f && hLeft.activeSelf && !leftButton.activeSelf);
         Assert.Equal(rider.transform.position, player.transform.position); Press("HorizontalRight"); Step(); Near(12f, body.velocity.x); Step();
         Near(9f, body.velocity.x); Press("Jump"); Step(); Near(10f, body.velocity.y);
-        Assert.True(hcp.anim.GetTrigger("Jump") && Src("HorseJumpSound").isPlaying);
+        Assert.True(hcp.anim.GetTrigger("Jump") && Sound("HorseJumpSound").isPlaying);
         // Stopper, dismount, camera back.
         Host.Enter(stopper, horse); Step();
-        Assert.True(stopBut.activeSelf && !actionBut.activeSelf && hcp.endPoint && body.velocity == Vector2.zero && !Src("HorseRunSound").isPlaying);
+        Assert.True(stopBut.activeSelf && !actionBut.activeSelf && hcp.endPoint && body.velocity == Vector2.zero && !Sound("HorseRunSound").isPlaying);
         Press("ActionDismount"); Assert.Null(player.transform.parent); Assert.Equal(horse.transform.GetChild(2).position, player.transform.position);
         Assert.True(!pc.myRB.isKinematic && !pc.playerControlled && In(pc, "DisMount"));
         Assert.True(Until(() => !pc.mounted, 1.8f)); Assert.True(leftButton.activeSelf && !hLeft.activeSelf && !stopBut.activeSelf && !hcp.playerControlled);
@@ -202,7 +199,7 @@ public class BossHorseJobsTests : Fresh
         Assert.False(fireSource.isPlaying); Host.Enter(lever, player); Host.Enter(doorSwitch, player); Step(); Press("Action");
         Assert.True(hl.IsPressed && hl.anim.GetBool("active") && hd.anim.GetBool("active")); doorSwitch.SendMessage("DoorActivate");
         Assert.True(Until(() => !hl.laser.enabled, 1.8f)); Assert.False(hl.Bx.enabled || hl.LaserObject.enabled);
-        Assert.True(door.transform.position.y > 0.1f && Src("DoorOpeningSound").playCount == 1);
+        Assert.True(door.transform.position.y > 0.1f && Sound("DoorOpeningSound").playCount == 1);
         void Toggle(ToggleButton t) { Host.Enter(t.gameObject, player); Cpi.SetAxis("Vertical", 1f); Step(); Cpi.SetAxis("Vertical", 0f); Host.Exit(t.gameObject, player); }
         Toggle(tb[0]); Assert.False(Until(() => !hp.laser.enabled, 1.7f)); Toggle(tb[3]); Assert.True(Until(() => !hp.laser.enabled, 1.7f));
         Assert.False(tb[0].enabled || hp.Bx.enabled);
@@ -210,7 +207,7 @@ public class BossHorseJobsTests : Fresh
         Host.Enter(spin, horse); Assert.True(bladeAnim.enabled); Host.Enter(riderCheck, player); horse.SendMessage("jumpStart");
         Host.Enter(trap, horse);
         Assert.True(hcp.HorseDead && !pc.mounted && player.transform.parent == null && !pc.myRB.isKinematic && level.gm.PlayerIsDead);
-        Assert.True(!skin.activeSelf && !box.enabled && !circle.enabled && Src("BloodSplit").isPlaying && Src("HorseDieSound").isPlaying && !Src("HorseRunSound").isPlaying); Step();
+        Assert.True(!skin.activeSelf && !box.enabled && !circle.enabled && Sound("BloodSplit").isPlaying && Sound("HorseDieSound").isPlaying && !Sound("HorseRunSound").isPlaying); Step();
         Assert.True(GameObject.FindWithTag("HorseRagdoll") != null && player == null);
         Assert.True(Until(() => !bladeAnim.enabled, 0.6f) && level.buttons[0].gameObject.activeSelf);
         // 2 s later: respawn and resets.

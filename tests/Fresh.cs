@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -19,5 +20,11 @@ public abstract class Fresh
         PauseMenu.GameIsPaused = false;
         PointsCollectedUI.instance = null;
         LO_LoadingScreen.prefabName = "Standard";
+    }
+
+    // The AudioSource that AudioManager gave the sound of that name.
+    protected static AudioSource Sound(string name)
+    {
+        return AudioManager.instance.GetComponents<AudioSource>().First(s => s.clip.name == name);
     }
 }

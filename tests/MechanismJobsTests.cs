@@ -8,9 +8,7 @@ using Xunit;
 // Jobs 18-22: lasers, rope and falling platform, portals, the earth god's hands, sound.
 public class MechanismJobsTests : Fresh
 {
-    static AudioManager Audio(params string[] names) => Add<AudioManager>(Host.Make("AudioManager", V(0)), "sounds",
-        names.Concat(Level.Sounds).Select(n => new Sound { name = n, clip = new AudioClip(n) }).ToArray());
-    static AudioSource Src(string n) => AudioManager.instance.GetComponents<AudioSource>().First(a => a.clip.name == n);
+    static AudioManager Audio(params string[] names) => Level.Audio(names.Concat(Level.Sounds).ToArray());
     static GameObject O(string tag = null, float x = 0, bool trigger = true) { var g = Host.Make(tag ?? "o", V(x, 0), null, tag); Host.Box(g, 1, 1, trigger); return g; }
     static GameObject E(Vector3 p = default) => Host.Make("e", p);
     static GameObject Off(GameObject parent) { var g = Host.Make("off", V(0), parent.transform); g.SetActive(false); return g; }
@@ -38,8 +36,7 @@ public class MechanismJobsTests : Fresh
     [Fact]
     public void Job18_LaserPuzzles()
     {
-        Audio("InteractArrowShooter", "DoorOpeningSound", "DoorLightOnSound");
-        Level lv = Level.Build();
+        Level lv = Level.Build("InteractArrowShooter", "DoorOpeningSound", "DoorLightOnSound");
         GameObject pl = lv.player; var pc = pl.GetComponent<PlayerController>();
         Add<BoxCollider>(Host.Make("Eye", V(0, 0.5f), pl.transform, "EyeDamageTaker"));
         GameObject beam = E(V(0, 0.5f, -5)), on = O(), fix = E(), beam2 = E(V(30, 0.5f, -5));
@@ -66,13 +63,13 @@ public class MechanismJobsTests : Fresh
             Axis("Vertical", 0); Step(); Axis("Vertical", 1); Step(); Axis("Vertical", 0);
             Assert.True(!(bool)p.canActivate && pc.playerControlled); Out(pl, zone);
         }
-        Assert.Equal(8, Src("InteractArrowShooter").playCount);
+        Assert.Equal(8, Sound("InteractArrowShooter").playCount);
         // Beam in the door's trigger: green, sounds, the door rises; out: red, it sinks.
         d1.inTriggerDoor = d2.inTriggerDoorr = true; Run(1f);
         Assert.True(d1.OnGreenIndicator.activeSelf && !d1.OffRedIndicator.activeSelf && d2.OnGreenIndicator.activeSelf && Y(d1.door) > 1 && Y(d2.door) > 1);
-        Assert.True(Src("DoorLightOnSound").playCount == 2 && Src("DoorOpeningSound").playCount == 2);
+        Assert.True(Sound("DoorLightOnSound").playCount == 2 && Sound("DoorOpeningSound").playCount == 2);
         d1.inTriggerDoor = d2.inTriggerDoorr = false; float y = Y(d2.door); Step();
-        Assert.True(!d2.OnGreenIndicator.activeSelf && d2.OffRedIndicator.activeSelf && Y(d2.door) < y && Src("DoorOpeningSound").playCount == 4);
+        Assert.True(!d2.OnGreenIndicator.activeSelf && d2.OffRedIndicator.activeSelf && Y(d2.door) < y && Sound("DoorOpeningSound").playCount == 4);
         // The zone arms the laser; the ray kills at the eye, then reaches MaxDistance.
         In(pl, on); Assert.True(laser.enabled && lr.enabled && fix.activeSelf && !arm.enabled && !C(on).isTrigger);
         Step(); Assert.True(lv.gm.PlayerIsDead && lr.GetPosition(1) == V(0, 0, 4.5f));
@@ -116,7 +113,7 @@ public class MechanismJobsTests : Fresh
         Run(0.8f); Assert.True(rope1.transform.childCount == 2 && to(rope1, 0) == hook && plat.GetComponents<HingeJoint2D>()[1].connectedBody == rb(rope1, 1));
         // Cutters remove links; the fall trigger stops gravity, PlatformMove lowers.
         GameObject cutLink = rope.transform.GetChild(0).gameObject; In(cutter, cutLink); In(killRope, rope1.transform.GetChild(1).gameObject); Step(10);
-        Assert.True(cutLink == null && rope1.transform.childCount == 1 && Src("RopeCut").playCount == 1);
+        Assert.True(cutLink == null && rope1.transform.childCount == 1 && Sound("RopeCut").playCount == 1);
         Assert.True(cut.Cut && cut.StopCut && body.gravityScale == 0 && Math.Abs(Y(plat) + 0.4f) < 0.01f);
         // "trig" at the changer: kill triggers off, gravity back, no more move; props react.
         Assert.False(newObj.activeSelf); In(trig, changer); In(trig, offDash); In(trig, replacer);
@@ -160,14 +157,14 @@ public class MechanismJobsTests : Fresh
         Assert.True(pl.transform.position == V(16, 0) && pl.transform.right == b.transform.right);
         Out(pl, a); Run(0.25f); In(pl, b); Assert.False(actA.activeSelf);
         CrossPlatformInputManager.SetButtonDown("Action"); Step();
-        Assert.True(pl.transform.position == V(-4, 0) && pl.transform.right == Vector3.right && Src("PortalSound").playCount == 2);
+        Assert.True(pl.transform.position == V(-4, 0) && pl.transform.right == Vector3.right && Sound("PortalSound").playCount == 2);
         // Buttons: Cam2 from 2 s to 6 s after a press; the portal 3 s after both.
         In(pl, b1); Input.PressKey(KeyCode.F); Step();
         Run(2.1f); Assert.True(cam2.enabled && !cam.enabled); Run(4.1f); Assert.True(cam.enabled && !cam2.enabled && !gate.activeSelf);
         Out(pl, b1); In(pl, b2); Input.PressKey(KeyCode.F); Step();
         Run(2.9f); Assert.False(gate.activeSelf); Run(0.2f); Assert.True(gate.activeSelf && effect.activeSelf);
         // Box on the pad: effect at once, portal 1 s later; both off after it leaves.
-        In(crate, pad); Step(); Assert.True(fx.activeSelf && !exit.activeSelf && Src("PressurePadSound").playCount == 1);
+        In(crate, pad); Step(); Assert.True(fx.activeSelf && !exit.activeSelf && Sound("PressurePadSound").playCount == 1);
         Run(1.1f); Assert.True(exit.activeSelf); Out(crate, pad); Run(1.1f); Assert.True(!fx.activeSelf && !exit.activeSelf);
         Assert.Empty(StandIn.exceptions);
     }
@@ -193,7 +190,7 @@ public class MechanismJobsTests : Fresh
         Hit(backL, aa); Hit(backR, bb); Assert.True(!la.GetBool("MoveHandLeft") && !ra.GetBool("MoveHandRight"));
         // RotH turns both hands and back, with the sound.
         In(rotH, rotate); Assert.True(r1.GetBool("RotateHand") && r2.GetBool("RotateHand"));
-        In(rotH, rotateBack); Assert.True(!r1.GetBool("RotateHand") && !r2.GetBool("RotateHand") && Src("EarthGodHandMove").playCount == 2);
+        In(rotH, rotateBack); Assert.True(!r1.GetBool("RotateHand") && !r2.GetBool("RotateHand") && Sound("EarthGodHandMove").playCount == 2);
         Assert.Empty(StandIn.exceptions);
     }
 
@@ -208,7 +205,7 @@ public class MechanismJobsTests : Fresh
         Add<PlayFireSoundContinously>(fs, "SoundScript", Add<CanPlayFireHolderSound>(fz), "audioClip", new AudioClip("Fire"), "audioSource", fireSrc);
         GameObject falling = O(), lever = E(), menuGo = E(); Add<playFallingPlatformSound>(falling); Add<LeverSound>(lever);
         var button = Add<Button>(menuGo); button.onClick.AddListener(Add<PlayeMenuSong>(menuGo).PlayMenuButtonSound);
-        Host.Load(); Step(); AudioSource ps = Src("PendulumSwingSound"), cs = Src("CrushTrapSound");
+        Host.Load(); Step(); AudioSource ps = Sound("PendulumSwingSound"), cs = Sound("CrushTrapSound");
         Action swing = () => { In(blade, pt); In(trap, ct); Step(3); };
         // Pendulum, crush trap and fire sound only with the player in their zones.
         swing(); Assert.False(ps.isPlaying || cs.isPlaying || fireSrc.isPlaying);
@@ -217,10 +214,10 @@ public class MechanismJobsTests : Fresh
         foreach (GameObject z in new[] { pz, cz, fz }) Out(pl, z);
         swing();         Assert.True(ps.playCount == 1 && cs.playCount == 1 && !fireSrc.isPlaying);
         // Falling platform, stopped by name; lever animation event; menu button.
-        In(pl, falling); Assert.True(Src("FallingPlatform").isPlaying);
-        AudioManager.instance.StopSound("FallingPlatform"); Assert.False(Src("FallingPlatform").isPlaying);
+        In(pl, falling); Assert.True(Sound("FallingPlatform").isPlaying);
+        AudioManager.instance.StopSound("FallingPlatform"); Assert.False(Sound("FallingPlatform").isPlaying);
         lever.SendMessage("leverSound"); button.onClick.Invoke();
-        Assert.True(Src("LeverSound").isPlaying && Src("MenuButton").isPlaying);
+        Assert.True(Sound("LeverSound").isPlaying && Sound("MenuButton").isPlaying);
         // Unknown names warn; a second manager removes itself.
         var console = Console.Out; var log = new System.IO.StringWriter(); Console.SetOut(log);
         try { AudioManager.instance.PlaySound("NoSuchSound"); AudioManager.instance.StopSound("NoSuchSound"); }

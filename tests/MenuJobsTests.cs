@@ -14,11 +14,7 @@ public class MenuJobsTests : Fresh
 	internal static GameObject Mk(string name, Transform parent = null) { return Host.Make(name, Vector3.zero, parent); }
 	internal static GameObject Txt(Transform parent, string name) { GameObject go = Mk(name, parent); go.SetActive(false); return go; }
 	internal static bool On(Component c, string child) { return c.transform.Find(child).gameObject.activeSelf; }
-	internal static void Audio(params string[] names)
-	{
-		Host.Add<AudioManager>(Mk("AudioManager"), "sounds", names.Select(n => new Sound { name = n, clip = new AudioClip(n) }).ToArray());
-	}
-	internal static AudioSource Snd(string name) { return AudioManager.instance.GetComponents<AudioSource>().First(s => s.clip.name == name); }
+	internal static void Audio(params string[] names) { Level.Audio(names); }
 	static void Tap(string button) { CrossPlatformInputManager.SetButtonDown(button); Step(); }
 	static string Scene() { return SceneManager.GetActiveScene().name; }
 
@@ -48,7 +44,7 @@ public class MenuJobsTests : Fresh
 		Host.Enter(level.player, pickup);
 		Step();
 		True(MoneyManager.Money == 10 && MoneyManager.MainCurrency == 40 && level.coin == null);
-		Equal(1, Snd("MoneyPickUp").playCount);
+		Equal(1, Sound("MoneyPickUp").playCount);
 		Equal("COINS: 10", Object.FindObjectOfType<MoneyCounterUI>().GetComponent<Text>().text);
 
 		// The next scene's manager goes; the first stays.
@@ -321,16 +317,16 @@ public class MenuJobsTests : Fresh
 		door.SendMessage("FiDoorOpened");
 		RunFor(2f);
 		True(hero.transform.position.x < -6.5f && hero.transform.position.x > -7.1f && hero.GetComponent<Animator>().GetBool("Idle"));
-		True(panel.activeSelf && PlayerPrefs.GetInt("SavedMoney") == 130 && Snd("GameCompleteSound").playCount == 1);
+		True(panel.activeSelf && PlayerPrefs.GetInt("SavedMoney") == 130 && Sound("GameCompleteSound").playCount == 1);
 
 		credits.LoadCreditScene();
 		RunFor(1.1f);
 		Equal("Credits", Scene());
-		Snd("LevelSong").Play();
+		Sound("LevelSong").Play();
 		Host.Add<PlayCreditMusic>(Mk("CreditMusic"));
 		Host.Load();
 		Step();
-		True(!Snd("LevelSong").isPlaying && Snd("CreditsMusic").isPlaying);
+		True(!Sound("LevelSong").isPlaying && Sound("CreditsMusic").isPlaying);
 		Empty(exceptions);
 	}
 
@@ -375,7 +371,7 @@ public class MenuJobsTests : Fresh
 		Host.Add<PlayerWarrior>(warrior, "anim", anim, "runSpeed", 10f);
 		Host.Load();
 		Step();
-		True(Snd("MainMenuThemeSong").isPlaying);
+		True(Sound("MainMenuThemeSong").isPlaying);
 		body.velocity = new Vector2(0, -3);
 		Input.SetAxis("Horizontal", -1f);
 		Step();
@@ -386,7 +382,7 @@ public class MenuJobsTests : Fresh
 		StartsWith("market://details?id=", Application.openedURLs[0]);
 		Equal("https://example.org/", Application.openedURLs[1]);
 		main.QuitGame();
-		True(Application.quitRequested && Snd("MenuButton").playCount == 1);
+		True(Application.quitRequested && Sound("MenuButton").playCount == 1);
 		Empty(exceptions);
 	}
 }

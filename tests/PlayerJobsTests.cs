@@ -7,8 +7,6 @@ using Xunit;
 
 public class PlayerJobsTests : Fresh
 {
-    static AudioSource Sound(string name) { return AudioManager.instance.GetComponents<AudioSource>().First(s => s.clip.name == name); }
-
     static void Run(Level level, float seconds) { for (float t = 0; t < seconds - 1e-4f; t += StandIn.frameTime) level.Frame(); }
 
     static void Press(Level level, string button) { Level.Press(button); level.Frame(); Level.Release(button); }

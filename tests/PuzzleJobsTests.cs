@@ -11,9 +11,7 @@ public class PuzzleJobsTests : Fresh
 
     public PuzzleJobsTests()
     {
-        Host.Add<AudioManager>(Host.Make("Audio", Vector3.zero), "sounds",
-            Level.Sounds.Concat(Mine).Select(n => new Sound { name = n, clip = new AudioClip(n) }).ToArray());
-        lv = Level.Build();
+        lv = Level.Build(Mine);
     }
 
     static GameObject O(string tag = null, float x = 0, float y = 0) { var g = Host.Make("o", new Vector3(x, y), null, tag); Host.Box(g, 1, 1); return g; }
@@ -28,8 +26,7 @@ public class PuzzleJobsTests : Fresh
     static void Act() { CrossPlatformInputManager.SetButtonDown("Action"); StandIn.Step(); CrossPlatformInputManager.SetButtonUp("Action"); }
     static void Axis(string a, float v) { CrossPlatformInputManager.SetAxis(a, v); StandIn.Step(); }
     static void Run(float s) => StandIn.RunFor(s);
-    static AudioSource Src(string n) => AudioManager.instance.GetComponents<AudioSource>().First(a => a.clip.name == n);
-    static int Played(string n) => Src(n).playCount;
+    static int Played(string n) => Sound(n).playCount;
     static float Y(Component c) => c.transform.position.y;
     static float Y(GameObject g) => g.transform.position.y;
     void Die() { Host.Enter(Pl, lv.spikes); StandIn.Step(); Assert.True(lv.gm.PlayerIsDead); }
@@ -184,7 +181,7 @@ public class PuzzleJobsTests : Fresh
         god.SendMessage("OnTriggerEnter", (Collider)c3); Input.PressKey(KeyCode.R); StandIn.Step();
         Assert.True(god.IsTButtonPressed);
         AudioManager.instance.PlaySound("PlatformRotateLoop"); In(stop, trig);
-        Assert.False(Src("PlatformRotateLoop").isPlaying);
+        Assert.False(Sound("PlatformRotateLoop").isPlaying);
 
         // Death: lift down, levers reset; the lift at the bottom re-arms it.
         Die(); Run(5.2f);

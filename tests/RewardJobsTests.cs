@@ -72,7 +72,7 @@ public class RewardJobsTests : Fresh
 		Step();
 		Host.Enter(player, zone);
 		zone.SendMessage("OnTriggerStay2D", body);
-		True(On(c, "AdCanvas") && Snd("AdBonusCanvasShow").playCount == 1);
+		True(On(c, "AdCanvas") && Sound("AdBonusCanvasShow").playCount == 1);
 		bonusButton.onClick.Invoke();
 		Step();
 		True(PlayerPrefs.GetInt("SavedMoney") == 200 && MoneyManager.MainCurrency == 200 && !On(c, "AdCanvas"));

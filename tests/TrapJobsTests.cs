@@ -22,8 +22,6 @@ public class TrapJobsTests : Fresh
 
     static void Set(object o, params object[] f) { for (int i = 0; i < f.Length; i += 2) StandIn.SetField(o, (string)f[i], f[i + 1]); }
 
-    static AudioSource Sound(string name) { return AudioManager.instance.GetComponents<AudioSource>().First(s => s.clip.name == name); }
-
     static Moveloop Mover()
     {
         GameObject m = Make("Mover");
