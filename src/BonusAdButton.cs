@@ -10,6 +10,7 @@ public class BonusAdButton : MonoBehaviour
     [SerializeField] GameObject AdSkippedText;//error text if you have skipped ad early
     [SerializeField] GameObject FaillToShowAdText;//error text if the ad could not show
     [SerializeField] OnTriggerShowAdCanvas AdCanvasTrigger;//trigger that shows this bonus ad canvas
+    [SerializeField] OnTriggerShowAdCanvasTreasure TreasureCanvasTrigger;//or the treasure's trigger, when this is the treasure's canvas
     [SerializeField] int BonusCoinAmount = 50;//coins the player gets for watching the whole ad
 
     void Start()
@@ -37,19 +38,19 @@ public class BonusAdButton : MonoBehaviour
     }
 
     /// <summary>
-    /// A finished ad pays the bonus once: the canvas then stays hidden until a death re-arms it.
+    /// A finished ad pays the bonus once: the canvas then stays hidden (a death re-arms the level's canvas, not the treasure's).
     /// </summary>
     void HandleShowResult(ShowResult result)
     {
         if (result == ShowResult.Finished)
         {
             AudioManager.instance.PlaySound("AdBonusSound");
-            MoneyManager.MainCurrency = PlayerPrefs.GetInt("SavedMoney", 0);
-            PlayerPrefs.SetInt("SavedMoney", MoneyManager.MainCurrency + BonusCoinAmount);
-            MoneyManager.MainCurrency = PlayerPrefs.GetInt("SavedMoney", 0);
+            PlayerPrefs.SetInt("SavedMoney", PlayerPrefs.GetInt("SavedMoney", 0) + BonusCoinAmount);
+            MoneyManager.MainCurrency += BonusCoinAmount;
             AdSkippedText.SetActive(false);
             FaillToShowAdText.SetActive(false);
-            AdCanvasTrigger.StopShowCanvas = false;
+            if (AdCanvasTrigger) AdCanvasTrigger.StopShowCanvas = false;
+            if (TreasureCanvasTrigger) TreasureCanvasTrigger.StopShowCanvas = false;
         }
         else if (result == ShowResult.Skipped)
         {

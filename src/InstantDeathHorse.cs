@@ -133,6 +133,7 @@ public class InstantDeathHorse : MonoBehaviour
     {
         // Re-enables the lever, its laser and the four TB plates.
         HPuz.IsPressed = false;
+        HPuz.CancelInvoke("St");
         HPuz.Bx.enabled = true;
         HPuz.laser.enabled = true;
         HPuz.LaserObject.enabled = true;

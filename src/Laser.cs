@@ -6,6 +6,9 @@ public class Laser : MonoBehaviour
     public float MaxDistance;
     private LineRenderer lr;
     public PlayerController pl;
+    public OnLaserTriggerDoorUnlock DoorUnlock;
+    public MovableOnLaserTriggerBouncingDoorUnlock BouncingDoorUnlock;
+    public Collider DoorTrigger;
 
     void Start()// Start is called before the first frame update
     {
@@ -35,5 +38,8 @@ public class Laser : MonoBehaviour
         }
         else
             lr.SetPosition(1, new Vector3(0, 0, MaxDistance));
+        bool onDoor = hit.collider && hit.collider == DoorTrigger;
+        if (DoorUnlock) DoorUnlock.inTriggerDoor = onDoor;
+        if (BouncingDoorUnlock) BouncingDoorUnlock.inTriggerDoorr = onDoor;
     }
 }

@@ -36,6 +36,7 @@ public class LevelSelector : MonoBehaviour
                 AudioManager.instance.PlaySound("MenuButton");
                 LO_LoadingScreen.prefabName = prefabToLoad;
                 LO_LoadingScreen.LoadScene("Tutorial");
+                PlayerPrefs.SetInt("FIRTSTIMETUTORIAL", 0);
                 Executer = false;
                 
             }

@@ -49,6 +49,7 @@ public class OneButtonDoor : MonoBehaviour
     private void DoorDeactive()
     {
         active = false;
+        PLaySOund = false;
     }
 
     public void DoorUp()

@@ -200,7 +200,7 @@ public class BossHorseJobsTests : Fresh
         Assert.True(hl.IsPressed && hl.anim.GetBool("active") && hd.anim.GetBool("active")); doorSwitch.SendMessage("DoorActivate");
         Assert.True(Until(() => !hl.laser.enabled, 1.8f)); Assert.False(hl.Bx.enabled || hl.LaserObject.enabled);
         Assert.True(door.transform.position.y > 0.1f && Sound("DoorOpeningSound").playCount == 1);
-        void Toggle(ToggleButton t) { Host.Enter(t.gameObject, player); Cpi.SetAxis("Vertical", 1f); Step(); Cpi.SetAxis("Vertical", 0f); Host.Exit(t.gameObject, player); }
+        void Toggle(ToggleButton t) { Host.Enter(t.gameObject, player); Step(); Cpi.SetAxis("Vertical", 1f); Step(); Cpi.SetAxis("Vertical", 0f); Host.Exit(t.gameObject, player); }
         Toggle(tb[0]); Assert.False(Until(() => !hp.laser.enabled, 1.7f)); Toggle(tb[3]); Assert.True(Until(() => !hp.laser.enabled, 1.7f));
         Assert.False(tb[0].enabled || hp.Bx.enabled);
         // Spin trap; death in mid-jump.
@@ -215,6 +215,9 @@ public class BossHorseJobsTests : Fresh
         Assert.True(box.enabled && capsule.enabled && !circle.enabled && !hl.IsPressed && hl.laser.enabled && hl.Bx.enabled && hl.LaserObject.enabled && !hl.anim.GetBool("active"));
         Assert.True(!hd.active && !hd.PLaySOund && !hd.anim.GetBool("active"));
         Assert.True(hp.laser.enabled && hp.Bx.enabled && tb.All(t => t.enabled && !t.canActivate)); StandIn.RunFor(2f); Assert.False(hcp.HorseDead);
+        // The re-armed puzzle stays so, and solves again.
+        Assert.True(hp.laser.enabled && !hp.IsPressed && tb.All(t => !t.canActivate)); player = GameObject.FindWithTag("Player");
+        Toggle(tb[0]); Toggle(tb[3]); Assert.True(Until(() => !hp.laser.enabled, 1.7f) && hp.IsPressed);
         Assert.Empty(StandIn.exceptions);
     }
 }

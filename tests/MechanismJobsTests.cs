@@ -47,29 +47,36 @@ public class MechanismJobsTests : Fresh
         Add<LaserOffOneButton>(lever, "CamMain", cam, "Cam2", cam2, "ActionButton", act, "LaserObject", lr2, "laser", laser2, "laserColliderDash", dash);
         MonoBehaviour[] plates = { Plate<LaserBouncePlate>(), Plate<LaserBouncePlate1>(), Plate<OnLaserTriggerDoorUnlock>(true), Plate<MovableOnLaserTriggerBouncingDoorUnlock>(true) };
         var d1 = (OnLaserTriggerDoorUnlock)plates[2]; var d2 = (MovableOnLaserTriggerBouncingDoorUnlock)plates[3]; Add<PlayLaserTouchedSound>(d1.OnGreenIndicator);
+        // Each door plate's laser; its door's trigger lies where the beam points once turned to 10 degrees.
+        d2.transform.position = V(0, -20);
+        BoxCollider Receiver(MonoBehaviour p) { Add<LineRenderer>(p.gameObject); return Add<BoxCollider>(E(p.transform.position + V(4.92f, -0.87f))); }
+        Add<Laser>(d1.gameObject, "DoorUnlock", d1, "DoorTrigger", Receiver(d1)); Add<Laser>(d2.gameObject, "BouncingDoorUnlock", d2, "DoorTrigger", Receiver(d2));
         Host.Load(); Step(2); Assert.True(!laser.enabled && !lr.enabled && !fix.activeSelf && !cam2.enabled && !act.activeSelf && lr2.GetPosition(1) == V(0, 0, 20));
         // Lever: F locks the player, cuts to Cam2, the laser goes off; control back after.
         In(pl, lever); Assert.True(act.activeSelf);
         Input.PressKey(KeyCode.F); Step(); Assert.True(!pc.playerControlled && leverAnim.GetBool("active"));
         Run(1.8f); Assert.True(cam2.enabled && !cam.enabled && !laser2.enabled && !lr2.enabled && !dash.activeSelf && !act.activeSelf && !pc.playerControlled);
         Run(4f); Assert.True(cam.enabled && !cam2.enabled && pc.playerControlled); Out(pl, lever);
-        // Plates: Vertical takes control, Horizontal turns to maxClamp, Vertical gives back.
-        for (int i = 0; i < plates.Length; i++)
+        // Plates: Vertical takes control, Horizontal turns between the clamps, Vertical gives back.
+        void Turn(dynamic p, float h, Vector3 to)
         {
-            dynamic p = plates[i]; GameObject zone = p.TriggerObject.gameObject;
+            GameObject zone = p.TriggerObject.gameObject;
             In(pl, zone); Axis("Vertical", 1); Step(); Assert.True((bool)p.canActivate && !pc.playerControlled);
-            Axis("Horizontal", -1); Run(1f); Axis("Horizontal", 0);
-            Assert.True(((i < 2 ? V(0, 0, 10) : V(10, 90, 89.507f)) - (Vector3)p.transform.eulerAngles).magnitude < 0.01f && (bool)p.ActionButton.activeSelf);
-            Axis("Vertical", 0); Step(); Axis("Vertical", 1); Step(); Axis("Vertical", 0);
+            Axis("Horizontal", h); Run(1f); Axis("Horizontal", 0);
+            Assert.True((to - (Vector3)p.transform.eulerAngles).magnitude < 0.01f && (bool)p.ActionButton.activeSelf);
+            Axis("Vertical", 0); Step(); Axis("Vertical", 1); Step(); Axis("Vertical", 0); Step();
             Assert.True(!(bool)p.canActivate && pc.playerControlled); Out(pl, zone);
         }
+        for (int i = 0; i < plates.Length; i++) Turn(plates[i], -1, i < 2 ? V(0, 0, 10) : V(10, 90, 89.507f));
         Assert.Equal(8, Sound("InteractArrowShooter").playCount);
-        // Beam in the door's trigger: green, sounds, the door rises; out: red, it sinks.
-        d1.inTriggerDoor = d2.inTriggerDoorr = true; Run(1f);
-        Assert.True(d1.OnGreenIndicator.activeSelf && !d1.OffRedIndicator.activeSelf && d2.OnGreenIndicator.activeSelf && Y(d1.door) > 1 && Y(d2.door) > 1);
+        // Beam in the door's trigger: green, sounds, the door rises; turned away: red, it sinks.
+        Run(1f);
+        Assert.True(d1.inTriggerDoor && d2.inTriggerDoorr && d1.OnGreenIndicator.activeSelf && !d1.OffRedIndicator.activeSelf && d2.OnGreenIndicator.activeSelf && Y(d1.door) > 1 && Y(d2.door) > 1);
         Assert.True(Sound("DoorLightOnSound").playCount == 2 && Sound("DoorOpeningSound").playCount == 2);
-        d1.inTriggerDoor = d2.inTriggerDoorr = false; float y = Y(d2.door); Step();
-        Assert.True(!d2.OnGreenIndicator.activeSelf && d2.OffRedIndicator.activeSelf && Y(d2.door) < y && Sound("DoorOpeningSound").playCount == 4);
+        float y1 = Y(d1.door), y2 = Y(d2.door);
+        Turn(d1, 1, V(0, 90, 89.507f)); Turn(d2, 1, V(0, 90, 89.507f));
+        Assert.True(!d1.inTriggerDoor && !d1.OnGreenIndicator.activeSelf && d1.OffRedIndicator.activeSelf && Y(d1.door) < y1);
+        Assert.True(!d2.inTriggerDoorr && !d2.OnGreenIndicator.activeSelf && d2.OffRedIndicator.activeSelf && Y(d2.door) < y2 && Sound("DoorOpeningSound").playCount == 4);
         // The zone arms the laser; the ray kills at the eye, then reaches MaxDistance.
         In(pl, on); Assert.True(laser.enabled && lr.enabled && fix.activeSelf && !arm.enabled && !C(on).isTrigger);
         Step(); Assert.True(lv.gm.PlayerIsDead && lr.GetPosition(1) == V(0, 0, 4.5f));

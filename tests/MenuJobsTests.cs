@@ -96,6 +96,14 @@ public class MenuJobsTests : Fresh
 		Input.PressKey(KeyCode.Space);
 		Step(2);
 		True(screen == null && fade.GetCurrentAnimatorStateInfo(0).IsName("PAK Fade-out"));
+
+		// After the tutorial, a new menu's pick loads the level chosen.
+		select = Host.Add<LevelSelector>(Mk("LevelSelect"), "prefabToLoad", "Dark");
+		Host.Load();
+		Step();
+		select.Select("Level2");
+		Step(4);
+		Equal("Level2", Scene());
 		Empty(exceptions);
 	}
 

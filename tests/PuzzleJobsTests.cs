@@ -242,6 +242,9 @@ public class PuzzleJobsTests : Fresh
         Assert.False(time.canPressAgain || tan.GetBool("active"));
         In(orr);
         Assert.False(oan.GetBool("active") || ob.inTrigger);
+        // The one-button door opens again, with its sound again.
+        In(ob); Act(); ob.SendMessage("DoorActivate"); Run(0.1f);
+        Assert.True(oan.GetBool("active") && !ob.DoorClosed && Played("DoorOpeningSound") == 5);
         In(st); Assert.Equal(-0.1f, Y(st), 3);
         Host.Exit(st.gameObject, Pl); Assert.Equal(0f, Y(st), 3);
         Assert.Empty(StandIn.exceptions);

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
@@ -67,7 +68,10 @@ public class RewardJobsTests : Fresh
 		SetField(adZone, "AdButtonScpt", Host.Add<BonusAdButton>(bonus, "AdSkippedText", Txt(c, "S"), "FaillToShowAdText", Txt(c, "F"), "AdCanvasTrigger", adZone));
 		var lid = Host.Add<Animator>(box);
 		var chestBox = Host.Add<Chest>(box, "anim", lid, "ActionButton", Mk("Action", c));
-		Host.Add<OnTriggerShowAdCanvasTreasure>(treasure, "AdCanvas", Txt(c, "TreasureAd"), "NoNetworkAdCanvas", Txt(c, "TreasureNoNet"), "_chest", chestBox);
+		GameObject treasureAd = Txt(c, "TreasureAd"), treasureBonus = Mk("TreasureBonus", treasureAd.transform);
+		var treasureZone = Host.Add<OnTriggerShowAdCanvasTreasure>(treasure, "AdCanvas", treasureAd, "NoNetworkAdCanvas", Txt(c, "TreasureNoNet"), "_chest", chestBox);
+		Host.Add<Button>(treasureBonus);
+		Host.Add<BonusAdButton>(treasureBonus, "AdSkippedText", Txt(c, "S"), "FaillToShowAdText", Txt(c, "F"), "TreasureCanvasTrigger", treasureZone);
 		Host.Load();
 		Step();
 		Host.Enter(player, zone);
@@ -75,7 +79,7 @@ public class RewardJobsTests : Fresh
 		True(On(c, "AdCanvas") && Sound("AdBonusCanvasShow").playCount == 1);
 		bonusButton.onClick.Invoke();
 		Step();
-		True(PlayerPrefs.GetInt("SavedMoney") == 200 && MoneyManager.MainCurrency == 200 && !On(c, "AdCanvas"));
+		True(PlayerPrefs.GetInt("SavedMoney") == 200 && MoneyManager.MainCurrency == 150 && !On(c, "AdCanvas"));
 
 		treasure.SendMessage("OnTriggerStay2D", body);
 		False(On(c, "TreasureAd"));
@@ -86,6 +90,37 @@ public class RewardJobsTests : Fresh
 		True(MoneyManager.Money == 120 && lid.GetBool("Open") && !On(c, "Action"));
 		treasure.SendMessage("OnTriggerStay2D", body);
 		True(On(c, "TreasureAd"));
+
+		// The treasure's ad pays once; its canvas then stays hidden.
+		Step();
+		treasureBonus.GetComponent<Button>().onClick.Invoke();
+		Step();
+		treasure.SendMessage("OnTriggerStay2D", body);
+		True(PlayerPrefs.GetInt("SavedMoney") == 250 && !On(c, "TreasureAd"));
+		Empty(exceptions);
+	}
+
+	[Fact]
+	public void Job27_BonusAdInALaterLevelIsSavedOnce()
+	{
+		Level level = Level.Build("AdBonusSound");
+		Step();
+		Host.Enter(level.player, level.coin.transform.GetChild(0).gameObject);
+		Host.Enter(level.player, level.levelEnd);
+		Equal(10, PlayerPrefs.GetInt("SavedMoney"));
+
+		// The next level: a 35-coin bonus ad, no coin taken, the level end.
+		SceneManager.LoadScene("Level2");
+		Step();
+		Transform c = Mk("AdCanvas").transform;
+		var bonus = Host.Add<Button>(Mk("BonusAd", c));
+		Host.Add<BonusAdButton>(bonus.gameObject, "AdSkippedText", Txt(c, "S"), "FaillToShowAdText", Txt(c, "F"), "BonusCoinAmount", 35,
+			"AdCanvasTrigger", Host.Add<OnTriggerShowAdCanvas>(Mk("AdZone"), "AdCanvas", c.gameObject, "NoNetworkAdCanvas", Txt(c, "NoNet")));
+		level = Level.Build();
+		Step();
+		bonus.onClick.Invoke();
+		Host.Enter(level.player, level.levelEnd);
+		Equal(45, PlayerPrefs.GetInt("SavedMoney"));
 		Empty(exceptions);
 	}
 
