@@ -58,8 +58,8 @@ public class ActivateSlowMotionForFan : MonoBehaviour
     }
     public void SlowStart()
     {
-        // Action counts only while the player is inside the trigger.
-        if (inTrigger)
+        // Action counts only while the player is inside the trigger and the fan isn't slowed.
+        if (inTrigger && !active)
         {
             if (Input.GetButtonDown("Action"))
             {

@@ -34,7 +34,7 @@ public class DoubleCoinRewardButtonMenu : MonoBehaviour
 
 	void Update()
 	{
-		if (CrossPlatformInputManager.GetButtonDown("DoubleCoinReward"))
+		if (DoubleCoin_Button.interactable && CrossPlatformInputManager.GetButtonDown("DoubleCoinReward"))
 		{
 			ShowAd();
 		}

@@ -266,8 +266,7 @@ public class GameMaster : MonoBehaviour
         AudioManager.instance.StopSound("LaserBounceSound");
         AudioManager.instance.StopSound("Fountain");
 
-        // Needs ragdolll to be set already. FixedUpdate fills it in while a player exists.
-        gm.ragdolll.Die();
+        player.GetComponent<DeathTriggerRagdoll>().Die();
 
         gm.scenefader.StartCoroutine(gm.scenefader.FadeOutRespawn());
 

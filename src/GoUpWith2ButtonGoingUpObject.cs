@@ -41,6 +41,7 @@ public class GoUpWith2ButtonGoingUpObject : MonoBehaviour
 
         if (move)
         {
+            StopAllCoroutines();
             door.transform.position = Vector3.MoveTowards(door.transform.position, PointDown.position, Time.deltaTime * DownSpeed);
             waterF1.enableEmission = false;
 

@@ -78,10 +78,9 @@ public class LaserBouncePlate : MonoBehaviour
             // Outside the trigger a hide is queued 0.2 s out every frame.
             Invoke("ActionButonOff", 0.2f);
         }
-        if (TriggerObject.inTrigger == true)
+        if (TriggerObject.inTrigger == true && playerScript != null)
         {
-            // Toggling requires the player to be grounded, idle and not attacking; playerScript
-            // must already be set here.
+            // Toggling requires the player to be found, grounded, idle and not attacking.
             if (playerScript.isGrounded == true)
             {
                 if (playerScript.anim.GetCurrentAnimatorStateInfo(0).IsTag("Attack") == false)
@@ -91,7 +90,7 @@ public class LaserBouncePlate : MonoBehaviour
                         float input = CrossPlatformInputManager.GetAxis("Vertical");
                         // pressed holds the last Vertical value, so a held key toggles only once,
                         // and returning to 0 re-arms it.
-                        if (input != pressed)
+                        if ((input != 0) != (pressed != 0))
                         {
                             pressed = input;
                             if (input != 0)

@@ -75,7 +75,7 @@ public class MovableOnLaserTriggerBouncingDoorUnlock : MonoBehaviour
         }
 
 
-        if (TriggerObject.inTrigger && playerScript.isGrounded)
+        if (TriggerObject.inTrigger && playerScript != null && playerScript.isGrounded)
         {
             if (!playerScript.anim.GetCurrentAnimatorStateInfo(0).IsTag("Attack"))
             {
@@ -83,7 +83,7 @@ public class MovableOnLaserTriggerBouncingDoorUnlock : MonoBehaviour
                 {
 
                     float v = CrossPlatformInputManager.GetAxis("Vertical");
-                    if (v != pressed)
+                    if ((v != 0) != (pressed != 0))
                     {
                         pressed = v;
                         if (v != 0)

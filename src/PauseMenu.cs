@@ -99,7 +99,7 @@ public class PauseMenu : MonoBehaviour
         sceneFader.StartCoroutine(sceneFader.FadeOutRespawn());
         // Set before LoadScene so the loading screen uses this style.
         LO_LoadingScreen.prefabName = prefabToLoad;
-        LO_LoadingScreen.LoadScene("Menu");
+        LO_LoadingScreen.LoadScene(menuSceneName);
 
         AudioManager.instance.StopSound("LevelSong");
         AudioManager.instance.StopSound("BossLevelSong");

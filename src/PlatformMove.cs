@@ -24,10 +24,11 @@ public class PlatformMove : MonoBehaviour
     }
     void Update()
     {
-        // PointDown is looked up lazily, only when both references are empty.
-        if(PDonw == null && PointDown == null)
+        // PointDown is taken lazily from PDonw, which is looked up when empty.
+        if(PointDown == null)
         {
-            PDonw = GameObject.FindGameObjectWithTag("PointDown");
+            if(PDonw == null)
+                PDonw = GameObject.FindGameObjectWithTag("PointDown");
             PointDown = PDonw.transform; 
         }
 

@@ -114,7 +114,6 @@ public class PlayerController : Character
 		{
 			FindStatusIndicator();
 			statusIndicator.SetHealth(stats.curHealth, stats.maxHealth);
-			return;
 		}
 		else
 		{

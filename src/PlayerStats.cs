@@ -67,10 +67,8 @@ public class PlayerStats : MonoBehaviour
 
 
         //Health
-        curHealth  = maxHealth;
-        // curHealth was filled above from the default maximum of 100, before this saved value
-        // loads.
         maxHealth = PlayerPrefs.GetInt("SavedHealth", maxHealth);
+        curHealth  = maxHealth;
         //Lives
         maxLives = PlayerPrefs.GetInt("SavedLife", maxLives);
         // Each saved maximum loads first, so these clamps use the saved cap.

@@ -49,7 +49,7 @@ public class PlayerWarrior : MonoBehaviour
     {
         facingRight = !facingRight;
         Vector3 theScale = transform.localScale;
-        theScale.z *= -1;
+        theScale.x *= -1;
         transform.localScale = theScale;
     }
 }

@@ -39,7 +39,7 @@ public class PortalONExit : MonoBehaviour
     }
     /// <summary>
     /// Runs every frame: while pressed, the effect shows and the portal appears 1 s later; on
-    /// release, both hide at once.
+    /// release, both hide at once and the pending appearance is cancelled.
     /// </summary>
     public void ElevatorMove()
     {
@@ -51,6 +51,7 @@ public class PortalONExit : MonoBehaviour
         }
         else
         {
+            CancelInvoke("PortalOn");
             CollidingEffect.SetActive(false);
 
             this.Portal.SetActive(false);

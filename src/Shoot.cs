@@ -84,9 +84,9 @@ public class Shoot : MonoBehaviour
                     && playerScript.facingRightt)
                 {
                     float v = CrossPlatformInputManager.GetAxis("Vertical");
-                    // Acts only when the vertical axis changes. Holding up toggles once, and
-                    // letting go to 0 resets pressed.
-                    if (v != pressed)
+                    // Acts only when the vertical axis leaves or returns to 0. Holding up toggles
+                    // once, and letting go to 0 resets pressed.
+                    if ((v != 0) != (pressed != 0))
 
                     {
                         pressed = v;

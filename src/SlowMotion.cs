@@ -57,7 +57,7 @@ public class SlowMotion : MonoBehaviour
    
     public void SlowStart()
     {
-        if (inTrigger == true && Input.GetButtonDown("Action"))
+        if (inTrigger == true && Active == false && Input.GetButtonDown("Action"))
 
             StartCoroutine(SlowMotionStart());
     }

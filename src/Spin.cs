@@ -27,12 +27,11 @@ public class Spin : MonoBehaviour
 	
 	public void Start()
 	{
-		// The step is computed once from Start's deltaTime and reused every frame.
-		turnDegPerFrame = turnDegPerSec*Time.deltaTime;
 	}
 	
 	public void Update()
 	{
+		turnDegPerFrame = turnDegPerSec*Time.deltaTime;
 		this.transform.Rotate(localAxis, turnDegPerFrame);
 	}
 }

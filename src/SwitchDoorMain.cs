@@ -26,8 +26,9 @@ public class SwitchDoorMain: MonoBehaviour
         {
             IsPressed = true;
 
-            // Each press starts its own chain: a 2 s wait, then Cam2 shows for 4 s, so the main
-            // view returns 6 s after the key.
+            // Each press replaces the running chain: a 2 s wait, then Cam2 shows for 4 s, so the
+            // main view returns 6 s after the last key.
+            StopAllCoroutines();
             StartCoroutine(coRoutineLeverTime(2f));
             
             

@@ -24,9 +24,9 @@ public class ToggleButton : MonoBehaviour
         {
             
             float newPressed = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis("Vertical");
-            // Going from 0 to 1 flips once. Holding 1 doesn't flip. Going from 1 to 0 only records
-            // the value. An analog change such as 0.3 to 0.6 flips again.
-            if (newPressed != pressed)
+            // Going from 0 to any value flips once. Holding it, or a ramp such as 0.3 to 0.6,
+            // doesn't flip. Going back to 0 only records the value.
+            if ((newPressed != 0) != (pressed != 0))
             {
                 pressed = newPressed;
                 if (newPressed != 0)

@@ -29,6 +29,7 @@ public class TriggerPlatformMoveDown : MonoBehaviour
         }
         else
         {
+            CancelInvoke();
             // The step is frame-rate independent, e.g. speed 2 moves 2 units per second.
             float step = speed * Time.deltaTime;
             Elevator.transform.position = Vector3.MoveTowards(Elevator.transform.position, targetUp.position, step);

@@ -25,12 +25,13 @@ public class TwoTrigElevMove : MonoBehaviour
         {
             StartCoroutine(ActivateElv());
         }
-      
+        else
+            StopAllCoroutines();
 
     }
     /// <summary>
     /// Each call waits sectoMove seconds, then advances the platform one step of speed ×
-    /// fixedDeltaTime toward MovePoint.
+    /// fixedDeltaTime toward MovePoint. Releasing a pad stops the calls still waiting.
     /// </summary>
     IEnumerator ActivateElv()
     {

@@ -31,7 +31,10 @@
      }
      void OnCollisionExit2D(Collision2D other)
      {
-         other.transform.SetParent(null);
+         if (other.gameObject.tag == "Player")
+         {
+             other.transform.SetParent(null);
+         }
      }
 
      /// <summary>

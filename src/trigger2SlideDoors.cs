@@ -38,6 +38,7 @@ public class trigger2SlideDoors : MonoBehaviour
         }
         else
         {
+            CancelInvoke();
             Elv.enabled = false;
             float step = speed * Time.deltaTime;
             SlideDoor.transform.position = Vector3.MoveTowards(SlideDoor.transform.position, targetClose.position, step);

@@ -10,6 +10,7 @@ public abstract class Fresh
     protected Fresh()
     {
         Host.Reset();
+        StandIn.frameTime = 0.02f;
         GameMaster.gm = null;
         AudioManager.instance = null;
         PlayerStats.instance = null;

@@ -61,7 +61,7 @@ public class MechanismJobsTests : Fresh
         void Turn(dynamic p, float h, Vector3 to)
         {
             GameObject zone = p.TriggerObject.gameObject;
-            In(pl, zone); Axis("Vertical", 1); Step(); Assert.True((bool)p.canActivate && !pc.playerControlled);
+            In(pl, zone); Axis("Vertical", 0.5f); Step(); Axis("Vertical", 1); Step(); Assert.True((bool)p.canActivate && !pc.playerControlled);
             Axis("Horizontal", h); Run(1f); Axis("Horizontal", 0);
             Assert.True((to - (Vector3)p.transform.eulerAngles).magnitude < 0.01f && (bool)p.ActionButton.activeSelf);
             Axis("Vertical", 0); Step(); Axis("Vertical", 1); Step(); Axis("Vertical", 0); Step();

@@ -383,7 +383,7 @@ public class MenuJobsTests : Fresh
 		body.velocity = new Vector2(0, -3);
 		Input.SetAxis("Horizontal", -1f);
 		Step();
-		True(body.velocity == new Vector2(-10, -3) && anim.GetFloat("speed") == 1f && warrior.transform.localScale.z == -1f);
+		True(body.velocity == new Vector2(-10, -3) && anim.GetFloat("speed") == 1f && warrior.transform.localScale.x == -1f);
 
 		menu.AddComponent<RatingManager>().RatingButton();
 		menu.AddComponent<LO_LaunchURL>().urlLinkOrWeb("https://example.org/");

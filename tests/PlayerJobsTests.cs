@@ -41,8 +41,9 @@ public class PlayerJobsTests : Fresh
         GameObject p = level.player;
         var pc = p.GetComponent<PlayerController>();
         var body = p.GetComponent<Rigidbody2D>();
+        pc.myRB = null; pc.anim = null; // left for Start to find, as a prefab may
         level.Frame();
-        Assert.True(pc.isGrounded);
+        Assert.True(pc.isGrounded && pc.myRB == body);
 
         CrossPlatformInputManager.SetAxis("Horizontal", 1f);
         level.Frame(); // Update reads the axis, the next FixedUpdate moves
@@ -269,6 +270,7 @@ public class PlayerJobsTests : Fresh
         var stats = Host.Add<PlayerStats>(gm, "DashButton", dash);
         Host.Load();
         Assert.Equal(150, stats.maxHealth);
+        Assert.Equal(150, stats.curHealth);
         Assert.Equal(3, stats.RemainingLives);
         Assert.True(dash[0].interactable && dash[0].gameObject.activeSelf);
         Assert.False(dash[1].interactable || dash[1].gameObject.activeSelf);

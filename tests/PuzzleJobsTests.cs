@@ -51,7 +51,7 @@ public class PuzzleJobsTests : Fresh
         foreach (int i in new[] { 1, 2 })
         {
             In(tb[i]); Assert.True(tb[i].ActionButton.activeSelf);
-            Axis("Vertical", 1); Axis("Vertical", 0); Host.Exit(tb[i].gameObject, Pl);
+            Axis("Vertical", 0.5f); Axis("Vertical", 1); Axis("Vertical", 0); Host.Exit(tb[i].gameObject, Pl);
         }
         StandIn.Step();
         Assert.True(an[1].GetBool("active") && an[2].GetBool("active") && !an[0].GetBool("active") && !an[3].GetBool("active"));
@@ -67,6 +67,8 @@ public class PuzzleJobsTests : Fresh
         Assert.True(an[4].GetBool("active") && an[5].GetBool("active") && an[6].GetBool("active"));
         f1.SendMessage("levelSound"); f1.SendMessage("Advance"); f2.SendMessage("Advance"); f3.SendMessage("Advance");
         Assert.Equal(new[] { false, false, true, true }, an.Skip(7).Select(a => a.GetBool("press")));
+        f3.SendMessage("Normal");
+        Assert.True(an[7].GetBool("press") && an[8].GetBool("press"));
         Assert.Equal(1, Played("Lever"));
 
         In(eg); Assert.True(eb.activeSelf);
@@ -127,6 +129,8 @@ public class PuzzleJobsTests : Fresh
         // The weight elevator moves only with both pads pressed.
         In(t1, w); Run(2); Assert.Equal(0f, Y(mv), 3);
         In(t2, w); Run(1.5f); Assert.True(Y(mv) > 1.5f);
+        Host.Exit(t2.gameObject, w); StandIn.Step(); float ym = Y(mv); Run(0.5f);
+        Assert.Equal(ym, Y(mv), 3);
         In(on, w); Assert.True(s1.enabled && s2.enabled);
         In(off, w); Assert.False(s1.enabled || s2.enabled);
         Run(2); Assert.True(c1.enabled && c2.enabled && Y(sep) < -3.5f);
@@ -135,6 +139,9 @@ public class PuzzleJobsTests : Fresh
         Assert.True(Y(d1) > 1 && Y(d2) > 1);
         Assert.Equal(1, Played("SmallPlatformMoveQuick"));
         Assert.Equal(-3f, Y(pe), 3);
+        // The boxes leave: elevator off, doors closing, platform back up at once.
+        float yd = Y(d1); Host.Exit(sd.gameObject, wb); Host.Exit(pd.gameObject, wb2); Run(0.5f);
+        Assert.True(!elv.enabled && Y(d1) < yd - 0.3f && Y(pe) > -2.7f);
 
         Die(); Run(1.1f);
         Assert.False(sw.canActivate || ea.GetBool("Move"));
@@ -184,7 +191,9 @@ public class PuzzleJobsTests : Fresh
         Assert.False(Sound("PlatformRotateLoop").isPlaying);
 
         // Death: lift down, levers reset; the lift at the bottom re-arms it.
-        Die(); Run(5.2f);
+        Die(); Run(1);
+        Assert.False(go.waterF1.enableEmission); Assert.Equal(0f, Y(up), 3);
+        Run(4.2f);
         Assert.True(go.move);
         Assert.False(l1.IsPressed || l2.anim.GetBool("active") || go.waterF1.enableEmission);
         Assert.Equal(0f, Y(up), 3);
@@ -274,7 +283,7 @@ public class PuzzleJobsTests : Fresh
 
         // Up takes the crossbow; Horizontal aims to maxClamp; Attack shoots.
         In(sh); StandIn.Step(); Assert.True(btn.activeSelf);
-        Axis("Vertical", 1);
+        Axis("Vertical", 0.5f); Axis("Vertical", 1);
         var player = Pl.GetComponent<PlayerController>();
         Assert.True(sh.canActivate && ol.enabled && !player.playerControlled);
         Assert.Equal(1, Played("InteractArrowShooter"));

@@ -204,6 +204,10 @@ public class TrapJobsTests : Fresh
         Host.Enter(arrow, player);
         StandIn.RunFor(0.8f);
         Assert.True(flame.activeSelf && arrow == null && spark == null);
+        float a = spin.transform.rotation.eulerAngles.z;
+        StandIn.frameTime = 0.01f;
+        StandIn.RunFor(0.25f);
+        Assert.Equal(90f, (spin.transform.rotation.eulerAngles.z - a + 360) % 360, 1);
         Assert.Empty(StandIn.exceptions);
     }
 
@@ -323,7 +327,11 @@ public class TrapJobsTests : Fresh
         Func<float[]> speeds = () => new[] { blade._speed, mover.speed, plat.speed, horseDoor.Door2speed, door1.speed, door2.speed, fanRot.speed };
         Assert.Equal(new[] { 0.3f, 0.3f, 0.3f, 0.3f, 0.1f, 0.2f, 1f }, speeds());
         Assert.True(fanRot.timeSlow && sp.slowMotionEffect.enabled && sp.anim.GetBool("ActiveSlow") && !sp.canActivate && !sh.canActivate);
-        StandIn.RunFor(1.2f);
+        // A second press while slowed neither restarts nor ends the slowdown.
+        StandIn.RunFor(0.6f);
+        CrossPlatformInputManager.SetButtonDown("Action");
+        Input.PressButton("Action");
+        StandIn.RunFor(0.6f);
         Assert.Equal(new[] { 2f, 2f, 2f, 2f, 2f, 2f, 10f }, speeds());
         Assert.True(!fanRot.timeSlow && !sp.slowMotionEffect.enabled && !sp.anim.GetBool("ActiveSlow") && sp.canActivate && sh.canActivate);
         Assert.Empty(StandIn.exceptions);

@@ -32,8 +32,8 @@ namespace Opsive.ThirdPersonController
             {
                 timePassed = TimeReset;
             }
-            // Every press starts another coroutine, even if one is already running.
-            if (Input.GetButtonDown("Action"))
+            // A press while a slowdown runs is ignored.
+            if (!active && Input.GetButtonDown("Action"))
             {
                 StartCoroutine(SlowMotion());
             }
