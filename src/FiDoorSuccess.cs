@@ -6,14 +6,14 @@ public class FiDoorSuccess : MonoBehaviour
 
     [SerializeField] private SupportiveCharController SupCharScpt;
 
-    private float nextTimeToSh;
+    private float nextTimeToSearch;
 
     // Update is called once per frame
     void Update()
     {
         if (SupChar == null)
         {
-            FindSuportiveCharObj();
+            FindSupportiveCharObj();
         }
 
         if (SupChar == null)
@@ -27,17 +27,17 @@ public class FiDoorSuccess : MonoBehaviour
         SupCharScpt.engagueBool = true;
     }
 
-    void FindSuportiveCharObj()
+    void FindSupportiveCharObj()
     {
-        if (nextTimeToSh <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
-            GameObject SupCharr = GameObject.FindGameObjectWithTag("SupChar");
-            if (SupCharr != null)
+            GameObject searchResult = GameObject.FindGameObjectWithTag("SupChar");
+            if (searchResult != null)
             {
-                SupChar = SupCharr;
+                SupChar = searchResult;
                 SupCharScpt = SupChar.GetComponent<SupportiveCharController>();
             }
-            nextTimeToSh = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
 }

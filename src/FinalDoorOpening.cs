@@ -12,7 +12,7 @@ public class FinalDoorOpening : MonoBehaviour
 
     [SerializeField] private PlayerController playerScript;
 
-    private float nextTimeToSch;
+    private float nextTimeToSearch;
 
     public GameObject ActionButton;
 
@@ -31,7 +31,7 @@ public class FinalDoorOpening : MonoBehaviour
     {
         if (playerScript == null)
         {
-            FindPlrr();
+            FindPlayer();
         }
 
         if (playerScript == null)
@@ -83,16 +83,16 @@ public class FinalDoorOpening : MonoBehaviour
         }
     }
 
-    void FindPlrr()
+    void FindPlayer()
     {
-        if (nextTimeToSch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
-            GameObject GO_SPlayer = GameObject.FindGameObjectWithTag("Player");
-            if (GO_SPlayer != null)
+            GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
+            if (searchResult != null)
             {
-                playerScript = GO_SPlayer.GetComponent<PlayerController>();
+                playerScript = searchResult.GetComponent<PlayerController>();
             }
-            nextTimeToSch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
 

@@ -14,7 +14,7 @@ public class HalfFullOpenDoorWithCrossBow : MonoBehaviour
 
     public PlayerController playerScript;
 
-    private float nextTimeToSch;
+    private float nextTimeToSearch;
 
     private bool PLaySod;
 
@@ -36,7 +36,7 @@ public class HalfFullOpenDoorWithCrossBow : MonoBehaviour
         }
         if (playerScript == null)
         {
-            FindPlrr();
+            FindPlayer();
         }
 
         if (playerScript == null)
@@ -68,16 +68,16 @@ public class HalfFullOpenDoorWithCrossBow : MonoBehaviour
         AudioManager.instance.PlaySound("SmallPlatformMoveQuick");
     }
 
-    void FindPlrr()
+    void FindPlayer()
     {
-        if (nextTimeToSch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
-            GameObject GO_SPlayer = GameObject.FindGameObjectWithTag("Player");
-            if (GO_SPlayer != null)
+            GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
+            if (searchResult != null)
             {
-                playerScript = GO_SPlayer.GetComponent<PlayerController>();
+                playerScript = searchResult.GetComponent<PlayerController>();
             }
-            nextTimeToSch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
 

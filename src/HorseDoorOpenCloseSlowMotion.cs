@@ -16,7 +16,7 @@ public class HorseDoorOpenCloseSlowMotion : MonoBehaviour
     public bool active;
     public Animator anim;
     public PlayerController playerScript;
-    private float nextTimeToSch;
+    private float nextTimeToSearch;
     public bool DoorClosed;
     public GameObject ActionButton;
     public bool PLaySOund;
@@ -42,7 +42,7 @@ public class HorseDoorOpenCloseSlowMotion : MonoBehaviour
 
         if (playerScript == null)
         {
-            FindPlrr();
+            FindPlayer();
         }
 
         if (playerScript == null)
@@ -93,15 +93,15 @@ public class HorseDoorOpenCloseSlowMotion : MonoBehaviour
             DoorClosed = true;
         }
     }
-    private void FindPlrr()
+    private void FindPlayer()
     {
-        if (nextTimeToSch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
             GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
             if (searchResult != null)
                 playerScript = searchResult.GetComponent<PlayerController>();
 
-            nextTimeToSch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
 

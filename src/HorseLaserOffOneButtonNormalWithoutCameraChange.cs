@@ -9,7 +9,7 @@ public class HorseLaserOffOneButtonNormalWithoutCameraChange : MonoBehaviour
     public bool IsPressed;
     public Animator anim;
     public PlayerController player;
-    private float nextTimeToSerch;
+    private float nextTimeToSearch;
     public GameObject ActionButton;
     public Renderer LaserObject;
     public Laser laser;
@@ -32,7 +32,7 @@ public class HorseLaserOffOneButtonNormalWithoutCameraChange : MonoBehaviour
     {
         if (player == null)
         {
-            FindPler();
+            FindPlayer();
         }
 
         if (inTrigger == true)
@@ -50,16 +50,16 @@ public class HorseLaserOffOneButtonNormalWithoutCameraChange : MonoBehaviour
         }
     }
 
-    private void FindPler()
+    private void FindPlayer()
     {
-        if (nextTimeToSerch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
 
             GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
             if (searchResult != null)
                 player = searchResult.GetComponent<PlayerController>();
 
-            nextTimeToSerch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
 

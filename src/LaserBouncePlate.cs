@@ -20,7 +20,7 @@ public class LaserBouncePlate : MonoBehaviour
     private float pressed;
     public bool canActivate;
     public PlayerController playerScript;
-    private float nextTimeToSerch;
+    private float nextTimeToSearch;
     public GameObject ActionButton;
     private Outline OutlineScript1;
     public GameObject ShootBase;
@@ -67,7 +67,7 @@ public class LaserBouncePlate : MonoBehaviour
         // Searches for the player at most every 0.5 s until one is found.
         if (playerScript == null)
         {
-            FindPler();
+            FindPlayer();
         }
         if (TriggerObject.inTrigger == true)
         {
@@ -127,16 +127,16 @@ public class LaserBouncePlate : MonoBehaviour
             transform.eulerAngles = new Vector3(0f, 0f, zRotation);
         }
     }
-    private void FindPler()
+    private void FindPlayer()
     {
-        if (nextTimeToSerch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
             GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
             if (searchResult != null)
             {
                 playerScript = searchResult.GetComponent<PlayerController>();
             }
-            nextTimeToSerch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
     private void ActionButonOff()

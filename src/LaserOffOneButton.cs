@@ -15,7 +15,7 @@ public class LaserOffOneButton : MonoBehaviour
     public Camera CamMain;
     public Camera Cam2;
     public  PlayerController player;
-    private float nextTimeToSerch;
+    private float nextTimeToSearch;
     public GameObject ActionButton;
     [SerializeField] private Renderer LaserObject;
     [SerializeField] private Laser laser;
@@ -37,7 +37,7 @@ public class LaserOffOneButton : MonoBehaviour
     {
         if (player == null)
         {
-            FindPler();
+            FindPlayer();
         }
         if (inTrigger == true)
         {
@@ -71,16 +71,16 @@ public class LaserOffOneButton : MonoBehaviour
     /// <summary>
     /// Searches for the player at most every 0.5 s until one is found.
     /// </summary>
-    private void FindPler()
+    private void FindPlayer()
     {
-        if (nextTimeToSerch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
             GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
             if (searchResult != null)
             {
                 player = searchResult.GetComponent<PlayerController>();
             }
-            nextTimeToSerch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
     private void OnTriggerEnter2D(Collider2D other)

@@ -11,7 +11,7 @@ public class MovableOnLaserTriggerBouncingDoorUnlock : MonoBehaviour
     private float pressed;
     public bool canActivate;
     public PlayerController playerScript;
-    private float nextTimeToSerch;
+    private float nextTimeToSearch;
     public GameObject ActionButton;
     private Outline OutlineScript1;
     public GameObject ShootBase;
@@ -62,7 +62,7 @@ public class MovableOnLaserTriggerBouncingDoorUnlock : MonoBehaviour
 
         if (playerScript == null)
         {
-            FindPler();
+            FindPlayer();
         }
 
         if (TriggerObject.inTrigger)
@@ -144,17 +144,17 @@ public class MovableOnLaserTriggerBouncingDoorUnlock : MonoBehaviour
         }
     }
 
-    private void FindPler()
+    private void FindPlayer()
     {
-        if (nextTimeToSerch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
-            GameObject plerObject = GameObject.FindGameObjectWithTag("Player");
-            if (plerObject != null)
+            GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
+            if (searchResult != null)
             {
-                playerScript = plerObject.GetComponent<PlayerController>();
+                playerScript = searchResult.GetComponent<PlayerController>();
             }
 
-            nextTimeToSerch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
 

@@ -10,7 +10,7 @@ public class OnLaserTriggerDoorUnlock : MonoBehaviour
     private float pressed;
     public bool canActivate;
     public PlayerController playerScript;
-    private float nextTimeToSerch;
+    private float nextTimeToSearch;
     public GameObject ActionButton;
     private Outline OutlineScript1;
     public GameObject ShootBase;
@@ -62,7 +62,7 @@ public class OnLaserTriggerDoorUnlock : MonoBehaviour
 
         if (playerScript == null)
         {
-            FindPler();
+            FindPlayer();
         }
 
         if (TriggerObject.inTrigger)
@@ -150,17 +150,17 @@ public class OnLaserTriggerDoorUnlock : MonoBehaviour
 
     }
 
-    private void FindPler()
+    private void FindPlayer()
     {
-        if (nextTimeToSerch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
-            GameObject plerObject = GameObject.FindGameObjectWithTag("Player");
-            if (plerObject != null)
+            GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
+            if (searchResult != null)
             {
-                playerScript = plerObject.GetComponent<PlayerController>();
+                playerScript = searchResult.GetComponent<PlayerController>();
             }
 
-            nextTimeToSerch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
 

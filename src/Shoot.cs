@@ -16,7 +16,7 @@ public class Shoot : MonoBehaviour
     float pressed; //if player presses up
     public bool canActivate;//know if to enable to rotate or not
     public PlayerController playerScript;
-    private float nextTimeToSerch;
+    private float nextTimeToSearch;
     public GameObject ActionButton;
     Outline OutlineScript1;//outline for the arrow shooter
     public GameObject ShootBase;
@@ -61,7 +61,7 @@ public class Shoot : MonoBehaviour
         }//outline when is enebled to rotate false
         if (playerScript == null)//if player script is not asigned
         {
-            FindPler();
+            FindPlayer();
         }
         if(inTrigger && playerScript.facingRightt)
         {
@@ -139,15 +139,15 @@ public class Shoot : MonoBehaviour
             }
         }
     }
-    void FindPler()
+    void FindPlayer()
     {
         // The tag search runs at most once every 0.5 s.
-        if (nextTimeToSerch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
             GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
             if (searchResult != null)
                 playerScript = searchResult.GetComponent<PlayerController>();
-            nextTimeToSerch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
 

@@ -18,7 +18,7 @@ public class SlideCoverOpener : MonoBehaviour
     public Camera CamMain;
     public Camera Cam2;
     public PlayerController player;
-    private float nextTimeToSerch = 0;
+    private float nextTimeToSearch = 0;
     bool inTrigger;
     bool IsPressed;
     bool canSlide;
@@ -36,7 +36,7 @@ public class SlideCoverOpener : MonoBehaviour
     {
         if (player == null)
         {
-            FindPler();
+            FindPlayer();
         }
         // The button shows while the player is inside and the cover is unused. Otherwise it hides
         // 0.2 s later.
@@ -71,16 +71,16 @@ public class SlideCoverOpener : MonoBehaviour
     /// Searches for the Player-tagged object at most every 0.5 s while the reference is unset,
     /// which limits scene searches.
     /// </summary>
-    void FindPler()
+    void FindPlayer()
     {
-        if (nextTimeToSerch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
-            GameObject Pler = GameObject.FindGameObjectWithTag("Player");
-            if (Pler != null)
+            GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
+            if (searchResult != null)
             {
-                player = Pler.GetComponent<PlayerController>();
+                player = searchResult.GetComponent<PlayerController>();
             }
-            nextTimeToSerch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
     public void SlideCoverMove()

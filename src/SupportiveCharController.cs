@@ -7,7 +7,7 @@ using UnityEngine;
 public class SupportiveCharController : MonoBehaviour
 {
     [SerializeField] Transform traget;
-    float nextTimeToSch;
+    float nextTimeToSearch;
     public bool engagueBool;
     [SerializeField] float MoveSpeed;
     [SerializeField] float endsceneDistance=3f;
@@ -23,11 +23,11 @@ public class SupportiveCharController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Both searches share nextTimeToSch. While the player is missing, its search resets the
+        // Both searches share nextTimeToSearch. While the player is missing, its search resets the
         // timer first, so the UI search waits until the player is found.
         if(traget == null)
         {
-            FindPlr();
+            FindPlayer();
         }
         if(GameCompleteUI == null)
         {
@@ -65,31 +65,31 @@ public class SupportiveCharController : MonoBehaviour
             }
         }
     }
-    void FindPlr()
+    void FindPlayer()
     {
-        if (nextTimeToSch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
-            GameObject traa = GameObject.FindGameObjectWithTag("Player");
-            if (traa != null)
+            GameObject searchResult = GameObject.FindGameObjectWithTag("Player");
+            if (searchResult != null)
             {
-                traget = traa.gameObject.transform;
+                traget = searchResult.transform;
             }
 
-            nextTimeToSch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
     void FindGameCompUI()
     {
-        if (nextTimeToSch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
-            GameObject traa = GameObject.FindGameObjectWithTag("GamCompUI");
-            if (traa != null)
+            GameObject searchResult = GameObject.FindGameObjectWithTag("GamCompUI");
+            if (searchResult != null)
             {
                 // The tagged object holds the panel as its first child.
-                GameCompleteUI = traa.transform.GetChild(0).gameObject;
+                GameCompleteUI = searchResult.transform.GetChild(0).gameObject;
             }
 
-            nextTimeToSch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
 }

@@ -22,7 +22,7 @@ public class TimeDoor : MonoBehaviour
     public Animator anim;
     public bool canPressAgain;
     public PlayerController playerScript;
-    private float nextTimeToSch;
+    private float nextTimeToSearch;
     public GameObject ActionButton;
     public bool PLaySOund;
     public bool PLaySOundC;
@@ -55,7 +55,7 @@ public class TimeDoor : MonoBehaviour
         // The player lookup runs at most every 0.5 s until a player is found.
         if(playerScript == null)
         {
-            FindPlerr();
+            FindPlayer();
         }
         if (!active)
         {
@@ -153,16 +153,16 @@ public class TimeDoor : MonoBehaviour
         }
         
     }
-    private void FindPlerr()
+    private void FindPlayer()
     {
-        if (nextTimeToSch <= Time.time)
+        if (nextTimeToSearch <= Time.time)
         {
             GameObject player = GameObject.FindGameObjectWithTag("Player");
             if (player != null)
             {
                 playerScript = player.GetComponent<PlayerController>();
             }
-            nextTimeToSch = Time.time + 0.5f;
+            nextTimeToSearch = Time.time + 0.5f;
         }
     }
     private  void ButtonOfff()
