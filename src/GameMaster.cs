@@ -21,7 +21,7 @@ public class GameMaster : MonoBehaviour
     public CameraFollow camera;
 
     private float nextTimeToSearch;
-    private float nextTimeToSearchh;
+    private float nextTimeToResetWaves;
 
     public Transform playerPrefab;
     public Transform currentCheckpoint;
@@ -254,11 +254,11 @@ public class GameMaster : MonoBehaviour
         }
         if (gm.FireHolderSoundScript != null)
         {
-            foreach (CanPlayFireHolderSound z in gm.FireHolderSoundScript)
+            foreach (CanPlayFireHolderSound fireSound in gm.FireHolderSoundScript)
             {
-                if (z.inFireHolderSoundTrigger)
+                if (fireSound.inFireHolderSoundTrigger)
                 {
-                    z.inFireHolderSoundTrigger = false;
+                    fireSound.inFireHolderSoundTrigger = false;
                 }
             }
         }
@@ -291,17 +291,17 @@ public class GameMaster : MonoBehaviour
         {
             // Every trap writes its saved speed to every Moveloop, so the last entry in SlTrap
             // decides the final speed.
-            foreach (SlowMotionForTrap F in gm.SlTrap)
+            foreach (SlowMotionForTrap trap in gm.SlTrap)
             {
-                F.canActivate = true;
-                F.active = false; //reset fields
-                F.slowMotionEffect.enabled = false;
-                F.StopCoroutine(F.SlowMotTrap);
+                trap.canActivate = true;
+                trap.active = false; //reset fields
+                trap.slowMotionEffect.enabled = false;
+                trap.StopCoroutine(trap.SlowMotTrap);
 
-                F.anim.SetBool("ActiveSlow", false);
-                foreach (Moveloop S in gm.reffScripttt)
+                trap.anim.SetBool("ActiveSlow", false);
+                foreach (Moveloop mover in gm.reffScripttt)
                 {
-                    S.speed = F.PrevDoorSlowSpeed;
+                    mover.speed = trap.PrevDoorSlowSpeed;
                 }
             }
         }
@@ -338,9 +338,9 @@ public class GameMaster : MonoBehaviour
             {
                 o.SetActive(false);
             }
-            foreach (OnTriggerEnterLaserOn O in gm.TriggerScript)
+            foreach (OnTriggerEnterLaserOn trigger in gm.TriggerScript)
             {
-                O.enabled = true;
+                trigger.enabled = true;
             }
             if (gm.ResetLas)
             {
@@ -360,9 +360,9 @@ public class GameMaster : MonoBehaviour
 
         if(gm.ADRS!=null)
         {
-            foreach (OnTriggerShowAdCanvas A in gm.ADRS)
+            foreach (OnTriggerShowAdCanvas adTrigger in gm.ADRS)
             {
-                A.StopShowCanvas = true;
+                adTrigger.StopShowCanvas = true;
             }
         }
 
@@ -408,11 +408,11 @@ public class GameMaster : MonoBehaviour
             gm.StartCoroutine(gm.RespawPlayer());
         }
 
-        // Find is throttled to once every 0.5 s, so a second death inside that window skips the
+        // ResetEnemyWaves is throttled to once every 0.5 s, so a second death inside that window skips the
         // enemy wave reset.
         if(gm.enemy!=null)
         {
-            gm.Find();
+            gm.ResetEnemyWaves();
         }
         // Turns the camera follow back on if something had disabled it.
         if (gm.camera.enabled)
@@ -437,39 +437,39 @@ public class GameMaster : MonoBehaviour
     }
 
 
-    void Find()
+    void ResetEnemyWaves()
     {
-        if (nextTimeToSearchh <= Time.time)
+        if (nextTimeToResetWaves <= Time.time)
         {
             gm.wavespawners = GameObject.FindGameObjectsWithTag("WaveSpawner");
             // Spawners and restrictions go at once, while enemies are removed after one second.
-            foreach (GameObject wavespawnerss in wavespawners)
+            foreach (GameObject spawner in wavespawners)
             {
-                Destroy(wavespawnerss.gameObject);
+                Destroy(spawner);
             }
             gm.enemy = GameObject.FindGameObjectsWithTag("Enemy");
-            foreach (GameObject enemyy in enemy)
+            foreach (GameObject enemyObject in enemy)
             {
-                Destroy(enemyy.gameObject, 1f);
+                Destroy(enemyObject, 1f);
             }
             gm.restriction = GameObject.FindGameObjectsWithTag("Restriction");
             foreach (GameObject restrict in restriction)
             {
-                Destroy(restrict.gameObject);
+                Destroy(restrict);
             }
             GameObject[] Triggers = GameObject.FindGameObjectsWithTag("WaveSpawnerTrigger");
             foreach (GameObject Trig in Triggers)
             {
-                // ret reads the shared Wst field, so Wst must be assigned before each call.
+                // RearmWaveTrigger reads the shared Wst field, so Wst must be assigned before each call.
                 Wst = Trig.GetComponent<TriggerStartEnemyWave>();
-                gm.ret();
+                gm.RearmWaveTrigger();
             }
 
-            nextTimeToSearchh = Time.time + 0.5f;
+            nextTimeToResetWaves = Time.time + 0.5f;
         }
     }
 
-    void ret()
+    void RearmWaveTrigger()
     {
         // A trigger that is still enabled has not fired yet and is left as it is.
         if (gm.Wst.enabled)
