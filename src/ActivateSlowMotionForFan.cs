@@ -14,13 +14,13 @@ public class ActivateSlowMotionForFan : MonoBehaviour
     public int PrevDoorSlowSpeed;
     public float FanSlowSpeed = 1;
     public GameObject fan;
-    FanRotate reffScript;
+    FanRotate fanRotate;
     public bool active;
     public bool inTrigger;
     // Start is called before the first frame update
     void Start()
     {
-        reffScript = fan.GetComponent<FanRotate>();
+        fanRotate = fan.GetComponent<FanRotate>();
     }
 
     // Update is called once per frame
@@ -42,8 +42,8 @@ public class ActivateSlowMotionForFan : MonoBehaviour
         {
             timePassed += Time.deltaTime;
             active = true;
-            reffScript.timeSlow = true;
-            reffScript.speed = FanSlowSpeed;
+            fanRotate.timeSlow = true;
+            fanRotate.speed = FanSlowSpeed;
             yield return null;
         }
         // Runs once when TimeReset is below tilltime, then restores the fan's flag and speed.
@@ -51,8 +51,8 @@ public class ActivateSlowMotionForFan : MonoBehaviour
         {
             timePassed = TimeReset;
             active = false;
-            reffScript.timeSlow = false;
-            reffScript.speed = PrevDoorSlowSpeed;
+            fanRotate.timeSlow = false;
+            fanRotate.speed = PrevDoorSlowSpeed;
             yield return null;
         }
     }

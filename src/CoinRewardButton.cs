@@ -31,9 +31,9 @@ public class CoinRewardButton : MonoBehaviour
         // Stored as a tick-count string. The "0" default means the reward is ready on first run.
         lastReward = ulong.Parse(PlayerPrefs.GetString("LastCoinReward", "0"));
         coinrewardTimer = GetComponentInChildren<Text>();
-        // IsCoinReawrdReady writes to coinrewardTimer, so the text must be looked up before this
+        // IsCoinRewardReady writes to coinrewardTimer, so the text must be looked up before this
         // check.
-        if (!IsCoinReawrdReady())
+        if (!IsCoinRewardReady())
         {
             chestButton.interactable = false;
         }
@@ -49,7 +49,7 @@ public class CoinRewardButton : MonoBehaviour
     {
         if (!chestButton.IsInteractable())
         {
-            if (IsCoinReawrdReady())
+            if (IsCoinRewardReady())
             {
                 chestButton.interactable = true;
             }
@@ -86,7 +86,7 @@ public class CoinRewardButton : MonoBehaviour
         }
         else
         {
-            failToShowAllAdds();
+            failToShowAllAds();
         }
     }
 
@@ -145,7 +145,7 @@ public class CoinRewardButton : MonoBehaviour
     /// <summary>
     /// True only once the 5 h wait has passed, and then it also clears the timer text.
     /// </summary>
-    bool IsCoinReawrdReady()
+    bool IsCoinRewardReady()
     {
         ulong diff = ((ulong)DateTime.Now.Ticks) - lastReward;
         ulong m = diff / TimeSpan.TicksPerMillisecond;
@@ -158,7 +158,7 @@ public class CoinRewardButton : MonoBehaviour
         return false;
     }
 
-    void failToShowAllAdds()
+    void failToShowAllAds()
     {
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {

@@ -52,7 +52,7 @@ public class DoubleCoinRewardButtonMenu : MonoBehaviour
 		}
 		else
 		{
-			failToShowAlAds();
+			failToShowAllAds();
 		}
 	}
 
@@ -86,7 +86,7 @@ public class DoubleCoinRewardButtonMenu : MonoBehaviour
 			}
 		}
 	}
-	void failToShowAlAds()
+	void failToShowAllAds()
 	{
 		AudioManager.instance.PlaySound("FailPurchaseButton");
 		NoConncetionText.SetActive(true);

@@ -74,7 +74,7 @@ public class EnemyBoss : Character
     private Transform pointUP;
     [SerializeField]
     private Transform pointDOWN;
-    private GameObject Player;
+    private GameObject playerObject;
     public PlayerController pl;
     [SerializeField]
     private bool hammerGoblin;
@@ -169,12 +169,12 @@ public class EnemyBoss : Character
             Invoke("RestroreHealth", 2f);
         }
         // The player is looked up each frame until found, because TakeDamage reads pl.
-        if(Player == null)
+        if(playerObject == null)
         {
-            Player = GameObject.FindWithTag("Player");
-            if(Player != null)
+            playerObject = GameObject.FindWithTag("Player");
+            if(playerObject != null)
             {
-                pl = Player.GetComponent<PlayerController>();
+                pl = playerObject.GetComponent<PlayerController>();
             }
         }
         if (BossDead)
@@ -191,10 +191,10 @@ public class EnemyBoss : Character
                 }
                 // FBossDead is set again every frame while dead, but the platform sound plays only
                 // once.
-                if (!PLaySOund)
+                if (!soundPlayed)
                 {
                     AudioManager.instance.PlaySound("SmallPlatformMoveQuick");
-                    PLaySOund = true;
+                    soundPlayed = true;
                 }
             }
 
@@ -595,7 +595,7 @@ public class EnemyBoss : Character
         
     }
     public GameMaster Gmm;
-    private bool PLaySOund;
+    private bool soundPlayed;
     public GameObject DissapearEnemyWolfSkin;
     public GameObject DissapearHealthBAr;
     public override void Death()

@@ -16,7 +16,7 @@ public class FinalDoorOpening : MonoBehaviour
 
     public GameObject ActionButton;
 
-    private bool PLaySOund;
+    private bool soundPlayed;
 
     [SerializeField] private Canvas Canva;
 
@@ -74,12 +74,12 @@ public class FinalDoorOpening : MonoBehaviour
 
     public void DoorUp()
     {
-        if (active == true && PLaySOund == false)
+        if (active == true && soundPlayed == false)
         {
             FiDorAnim.SetBool("FiActive", true);
             AudioManager.instance.PlaySound("DoorOpeningSound");
             Canva.enabled = false;
-            PLaySOund = true;
+            soundPlayed = true;
         }
     }
 

@@ -7,7 +7,7 @@ public class FullOpenDoorWithCrossBow : MonoBehaviour
 
     public bool canStart;
 
-    private bool PLaySOd;
+    private bool soundPlayed;
 
     void Start()
     {
@@ -21,10 +21,10 @@ public class FullOpenDoorWithCrossBow : MonoBehaviour
             anim.SetBool("active", true);
             animDoor.SetBool("HalfOpen", false);
             animDoor.SetBool("FullOpen", true);
-            if (PLaySOd == false)
+            if (soundPlayed == false)
             {
                 Invoke("L", 1f);
-                PLaySOd = true;
+                soundPlayed = true;
             }
         }
     }

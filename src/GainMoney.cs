@@ -4,7 +4,7 @@ public class GainMoney : MonoBehaviour
 {
 
     [SerializeField] int moneyDrop = 10;//money amount
-    bool cl = true;
+    bool canCollect = true;
 
     // Start is called before the first frame update
     void Start()
@@ -25,13 +25,13 @@ public class GainMoney : MonoBehaviour
     void Pickup(Collider2D player)
     {
         
-       // cl stops a second trigger from paying again before the parent is destroyed at the end of
+       // canCollect stops a second trigger from paying again before the parent is destroyed at the end of
        // the frame.
-       if(cl == true)
+       if(canCollect == true)
         {
             MoneyManager.Money += moneyDrop;
             AudioManager.instance.PlaySound("MoneyPickUp");
-            cl = false;
+            canCollect = false;
             // The parent is removed, so this collider must sit on a child of the pickup.
             Destroy(transform.parent.gameObject);
         }

@@ -20,7 +20,7 @@ public class GameOverUI : MonoBehaviour
 
     [SerializeField] private string menuSceneName = "Menu";
 
-    private int upgradeCost = 100;
+    private int respawnCost = 100;
 
     private void OnEnable()
     {
@@ -66,7 +66,7 @@ public class GameOverUI : MonoBehaviour
         LO_LoadingScreen.LoadScene("Menu");
         if (Advertisement.IsReady("fullscreenimagead"))
         {
-            ShowAddd();
+            ShowAd();
         }
 
         AudioManager.instance.StopSound("LevelSong");
@@ -81,7 +81,7 @@ public class GameOverUI : MonoBehaviour
         AudioManager.instance.StopSound("BossLevelSong");
     }
 
-    void ShowAddd()
+    void ShowAd()
     {
         Advertisement.Show("fullscreenimagead");
     }
@@ -91,13 +91,13 @@ public class GameOverUI : MonoBehaviour
         AudioManager.instance.PlaySound("MenuButton");
         if (Advertisement.IsReady("fullscreenimagead"))
         {
-            ShowOptions show1 = new ShowOptions();
-            show1.resultCallback = HandleShowResult;
-            Advertisement.Show("fullscreenimagead", show1);
+            ShowOptions options = new ShowOptions();
+            options.resultCallback = HandleShowResult;
+            Advertisement.Show("fullscreenimagead", options);
         }
         else
         {
-            failToShowAllAddss();
+            failToShowAllAds();
         }
     }
 
@@ -127,14 +127,14 @@ public class GameOverUI : MonoBehaviour
 
     public void SpawnAtLastCheckPointWithCoin()
     {
-        if (MoneyManager.MainCurrency < upgradeCost)
+        if (MoneyManager.MainCurrency < respawnCost)
         {
             AudioManager.instance.PlaySound("NoMoney");
             NotEnoughCoins.SetActive(true);
             return;
         }
         GameMaster.gm.GameOver = false;
-        MoneyManager.MainCurrency -= upgradeCost;
+        MoneyManager.MainCurrency -= respawnCost;
         PlayerPrefs.SetInt("SavedMoney", MoneyManager.MainCurrency);
         AudioManager.instance.PlaySound("Money");
         gameOverUI.SetActive(false);
@@ -151,7 +151,7 @@ public class GameOverUI : MonoBehaviour
         Scpt.move = false;
     }
 
-    void failToShowAllAddss()
+    void failToShowAllAds()
     {
         AudioManager.instance.PlaySound("FailPurchaseButton");
         FaillToShowAdText.SetActive(true);

@@ -3,15 +3,15 @@ using UnityEngine;
 public class GoToCreditsScene : MonoBehaviour
 {
     [SerializeField] private SceneFader sceneFader;
-    private bool Executer = true;
+    private bool canExecute = true;
 
     public void LoadCreditScene()
     {
-        if (Executer == true)
+        if (canExecute == true)
         {
             AudioManager.instance.PlaySound("MenuButton");
             sceneFader.FadeTo("Credits");
-            Executer = false;
+            canExecute = false;
         }
     }
 }

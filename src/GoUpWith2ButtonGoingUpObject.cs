@@ -31,7 +31,7 @@ public class GoUpWith2ButtonGoingUpObject : MonoBehaviour
         if (B1.IsPressed && B2.IsPressed && !Gmm.PlayerIsDead && move == false)
         {
             StartCoroutine(ActivateFwater());
-            StartCoroutine(ActivateElivator());
+            StartCoroutine(ActivateElevator());
         }
 
         if (Gmm.PlayerIsDead)
@@ -58,7 +58,7 @@ public class GoUpWith2ButtonGoingUpObject : MonoBehaviour
         waterF1.enableEmission = true;
     }
 
-    IEnumerator ActivateElivator()
+    IEnumerator ActivateElevator()
     {
         yield return new WaitForSeconds(sectoMove);
         door.transform.position = Vector3.MoveTowards(door.transform.position, PointUP.position, Time.deltaTime * speed);

@@ -16,7 +16,7 @@ public class HalfFullOpenDoorWithCrossBow : MonoBehaviour
 
     private float nextTimeToSearch;
 
-    private bool PLaySod;
+    private bool soundPlayed;
 
     void Start()
     {
@@ -53,10 +53,10 @@ public class HalfFullOpenDoorWithCrossBow : MonoBehaviour
                     anim.SetBool("active", true);
                     animDoor.SetBool("HalfOpen", true);
                     animDoor.SetBool("FullOpen", false);
-                    if (PLaySod == false)
+                    if (soundPlayed == false)
                     {
                         Invoke("K", 1f);
-                        PLaySod = true;
+                        soundPlayed = true;
                     }
                 }
             }

@@ -49,7 +49,7 @@ public class HorseControlPlayer : MonoBehaviour
     public GameMaster ggm;
     [SerializeField]
     private CameraFollow Cmff;
-    private bool HorseCam;
+    private bool horseCamActive;
     [SerializeField]
     private DeathTriggerRagdoll Horseragdoll;
     public bool HorseRagdollInstantiated;
@@ -97,10 +97,10 @@ public class HorseControlPlayer : MonoBehaviour
         if (pl.mounted == true && HorseDead == false && StopActionBCheck == false)
         {
 
-            if (HorseCam == false)
+            if (horseCamActive == false)
             {
                 Cmff.HorseCam();
-                HorseCam = true;
+                horseCamActive = true;
             }
             HorseLeftButton.SetActive(true);
             HorseRightButton.SetActive(true);
@@ -143,16 +143,16 @@ public class HorseControlPlayer : MonoBehaviour
 
         }
 
-        if (pl.mounted == false && HorseDead == false && HorseCam == true)
+        if (pl.mounted == false && HorseDead == false && horseCamActive == true)
         {
             Cmff.PlayerCam();
-            HorseCam = false;
+            horseCamActive = false;
         }
 
-        if (ggm.PlayerIsRespawned == true && HorseCam == true)
+        if (ggm.PlayerIsRespawned == true && horseCamActive == true)
         {
             Cmff.PlayerCam();
-            HorseCam = false;
+            horseCamActive = false;
         }
 
 

@@ -25,7 +25,7 @@ public class LaserBouncePlate : MonoBehaviour
     private Outline OutlineScript1;
     public GameObject ShootBase;
     private Outline OutlineScript2;
-    private bool oFF;
+    private bool neverActivated;
     public OnTriggerEnterMakeLaserBoolActive TriggerObject;
     void Awake()
     {
@@ -40,7 +40,7 @@ public class LaserBouncePlate : MonoBehaviour
         // The outlines show for 0.1 s at start, then Off hides them.
         OutlineScript1.enabled = true;
         OutlineScript2.enabled = true;
-        oFF = true;
+        neverActivated = true;
         Invoke("Off", 0.1f);
     }
     private void Off()
@@ -52,9 +52,9 @@ public class LaserBouncePlate : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // oFF stays false once the plate has been used, so from then on the outlines hide whenever
+        // neverActivated stays false once the plate has been used, so from then on the outlines hide whenever
         // control is released.
-        if(oFF == false)
+        if(neverActivated == false)
         {
             if (canActivate == false)
             {
@@ -116,7 +116,7 @@ public class LaserBouncePlate : MonoBehaviour
         {
             OutlineScript1.enabled = true;
             OutlineScript2.enabled = true;
-            oFF = false;
+            neverActivated = false;
             // While the plate is operated, the player is held still and animated as not moving.
             playerScript.myRB.velocity = Vector2.zero;
             playerScript.anim.SetFloat("speed", 0);

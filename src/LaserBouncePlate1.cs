@@ -20,7 +20,7 @@ public class LaserBouncePlate1 : MonoBehaviour
     private Outline OutlineScript1;
     public GameObject ShootBase;
     private Outline OutlineScript2;
-    private bool oFF;
+    private bool neverActivated;
     public OnTriggerEnterMakeLaserBoolActive TriggerObject;
     void Awake()
     {
@@ -35,7 +35,7 @@ public class LaserBouncePlate1 : MonoBehaviour
         // The outlines show for 0.1 s at start, then Off hides them.
         OutlineScript1.enabled = true;
         OutlineScript2.enabled = true;
-        oFF = true;
+        neverActivated = true;
         Invoke("Off", 0.1f);
     }
     private void Off()
@@ -47,9 +47,9 @@ public class LaserBouncePlate1 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // oFF stays false once the plate has been used, so from then on the outlines hide whenever
+        // neverActivated stays false once the plate has been used, so from then on the outlines hide whenever
         // control is released.
-        if (oFF == false)
+        if (neverActivated == false)
         {
             if (canActivate == false)
             {
@@ -111,7 +111,7 @@ public class LaserBouncePlate1 : MonoBehaviour
         {
             OutlineScript1.enabled = true;
             OutlineScript2.enabled = true;
-            oFF = false;
+            neverActivated = false;
             // While the plate is operated, the player is held still and animated as not moving.
             playerScript.myRB.velocity = Vector2.zero;
             playerScript.anim.SetFloat("speed", 0);

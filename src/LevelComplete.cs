@@ -16,7 +16,7 @@ public class LevelComplete : MonoBehaviour
     [SerializeField] private GameObject completeLevelUI;
     [SerializeField] private GameObject StId;
     [SerializeField] private GameObject livcon;
-    private bool Exectue = true;
+    private bool canExecute = true;
     private bool Saav;
 
     void OnEnable()
@@ -28,7 +28,7 @@ public class LevelComplete : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.tag == "Player"&&Exectue)
+        if (other.tag == "Player"&&canExecute)
         {
 
             leftB.image.enabled = false;
@@ -44,7 +44,7 @@ public class LevelComplete : MonoBehaviour
             LevelUnlock();
             completeLevelUI.SetActive(true);
 
-            Exectue = false;
+            canExecute = false;
         }
     }
 

@@ -11,7 +11,7 @@ public class LevelSelector : MonoBehaviour
     private string prefabToLoad;
 
     public SceneFader fader;
-    bool Executer = true;
+    bool canExecute = true;
    
     private void Start()
     {
@@ -31,13 +31,13 @@ public class LevelSelector : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("FIRTSTIMETUTORIAL", 1) == 1)
         {
-            if (Executer == true)
+            if (canExecute == true)
             {
                 AudioManager.instance.PlaySound("MenuButton");
                 LO_LoadingScreen.prefabName = prefabToLoad;
                 LO_LoadingScreen.LoadScene("Tutorial");
                 PlayerPrefs.SetInt("FIRTSTIMETUTORIAL", 0);
-                Executer = false;
+                canExecute = false;
                 
             }
             else
@@ -48,12 +48,12 @@ public class LevelSelector : MonoBehaviour
         }
         else
         {
-            if (Executer == true)
+            if (canExecute == true)
             {
                 AudioManager.instance.PlaySound("MenuButton");
                 LO_LoadingScreen.prefabName = prefabToLoad;
                 LO_LoadingScreen.LoadScene(levelName);
-                Executer = false;
+                canExecute = false;
                
             }
             else

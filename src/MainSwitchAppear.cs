@@ -11,13 +11,13 @@ public class MainSwitchAppear : MonoBehaviour
     [SerializeField] private ParticleSystem FountainWater;
     public GameObject Door;
     public Transform DoorPointUp;
-    private bool StartMovingDoor;
-    private bool PLaySOund;
+    private bool stopDoorMoves;
+    private bool soundPlayed;
     public float MSsec = 3.5f;
     public float Doorspeed = 0.5f;
     void Start()
     {
-        StartMovingDoor = false;
+        stopDoorMoves = false;
         FountainWater.enableEmission = false;
         EyeLeft.SetActive(true);
         EyeRight.SetActive(true);
@@ -33,17 +33,17 @@ public class MainSwitchAppear : MonoBehaviour
 
             // A new coroutine starts every frame here, and each one turns the fountain on MSsec
             // seconds later (3.5 by default).
-            StartCoroutine(WcoRoutineTest(MSsec));
-            if(StartMovingDoor == false)
+            StartCoroutine(TurnOnFountainAfter(MSsec));
+            if(stopDoorMoves == false)
             {
-                // Until Of sets StartMovingDoor, every frame queues a DoorMove for 6 s later, so
+                // Until Of sets stopDoorMoves, every frame queues a DoorMove for 6 s later, so
                 // the door keeps stepping for as long as those calls arrive.
                 Invoke("DoorMove", 6f);
             }
         }
         
     }
-    IEnumerator WcoRoutineTest(float waitTime)
+    IEnumerator TurnOnFountainAfter(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
         FountainWater.enableEmission = true;
@@ -52,10 +52,10 @@ public class MainSwitchAppear : MonoBehaviour
     private void DoorMove()
     {
         // The door sound plays on the first DoorMove only, not on every repeated call.
-        if (PLaySOund == false)
+        if (soundPlayed == false)
         {
             AudioManager.instance.PlaySound("DoorOpeningSound");
-            PLaySOund = true;
+            soundPlayed = true;
         }
         
 
@@ -65,13 +65,13 @@ public class MainSwitchAppear : MonoBehaviour
         // Each call closes a fraction Time.deltaTime * Doorspeed of the remaining gap; at 60 fps
         // with speed 0.5 that is about 0.8% per call.
         Door.transform.position = Vector3.Lerp( Door.transform.position, DoorPointUp.transform.position, Time.deltaTime * Doorspeed);
-        // StartMovingDoor turns true 5 s after a step, which stops new DoorMove calls being
+        // stopDoorMoves turns true 5 s after a step, which stops new DoorMove calls being
         // queued; calls already queued still run.
         Invoke("Of", 5f);
     }
     private void Of()
     {
-        StartMovingDoor = true;
+        stopDoorMoves = true;
     }
     
 }

@@ -9,7 +9,7 @@ public class MountHorse : MonoBehaviour
     public bool leftSide;
 
     private HorseControlPlayer hcp;
-    private PlayerController cc;
+    private PlayerController player;
 
     
 
@@ -39,12 +39,12 @@ public class MountHorse : MonoBehaviour
         {
             if(other.GetComponent<PlayerController>())
             {
-                cc = other.GetComponent<PlayerController>();
+                player = other.GetComponent<PlayerController>();
 
                 // The rider's side follows whichever side's trigger they are standing in.
-                if(cc.playerControlled)
+                if(player.playerControlled)
                 {
-                    cc.EnableMounting(hcp.transform);
+                    player.EnableMounting(hcp.transform);
                     if(leftSide)
                     {
                         hcp.riderAtLeftSide = true;
@@ -66,12 +66,12 @@ public class MountHorse : MonoBehaviour
     {
         if(other.GetComponent<PlayerController>() != null)
         {
-            if(cc != null)
+            if(player != null)
             {
-                if(cc == other.GetComponent<PlayerController>())
+                if(player == other.GetComponent<PlayerController>())
                 {
-                    cc.DisableMounting();
-                    cc = null;
+                    player.DisableMounting();
+                    player = null;
                 }
             }
         }

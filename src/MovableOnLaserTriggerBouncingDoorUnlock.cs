@@ -16,7 +16,7 @@ public class MovableOnLaserTriggerBouncingDoorUnlock : MonoBehaviour
     private Outline OutlineScript1;
     public GameObject ShootBase;
     private Outline OutlineScript2;
-    private bool oFF;
+    private bool neverActivated;
     public OnTriggerEnterMakeLaserBoolActive TriggerObject;
     public GameObject OnGreenIndicator;
     public GameObject OffRedIndicator;
@@ -42,7 +42,7 @@ public class MovableOnLaserTriggerBouncingDoorUnlock : MonoBehaviour
         ActionButton.SetActive(false);
         OutlineScript1.enabled = true;
         OutlineScript2.enabled = true;
-        oFF = true;
+        neverActivated = true;
         Invoke("Off", 0.1f);
     }
 
@@ -54,7 +54,7 @@ public class MovableOnLaserTriggerBouncingDoorUnlock : MonoBehaviour
 
     void Update()
     {
-        if (!oFF && !canActivate)
+        if (!neverActivated && !canActivate)
         {
             OutlineScript1.enabled = false;
             OutlineScript2.enabled = false;
@@ -108,7 +108,7 @@ public class MovableOnLaserTriggerBouncingDoorUnlock : MonoBehaviour
         {
             OutlineScript1.enabled = true;
             OutlineScript2.enabled = true;
-            oFF = false;
+            neverActivated = false;
             playerScript.myRB.velocity = Vector2.zero;
             playerScript.anim.SetFloat("speed", 0);
             xRotation = Mathf.Clamp(xRotation - CrossPlatformInputManager.GetAxis("Horizontal") * rotateSpeed * Time.deltaTime, minClamp, maxClamp);

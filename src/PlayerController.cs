@@ -6,8 +6,8 @@ using UnityEngine.UI;
 
 public class PlayerController : Character
 {
-	 string l20 = "20Level";
-	 string l21 = "21FinalBossLevel";
+	 string level20Scene = "20Level";
+	 string finalBossScene = "21FinalBossLevel";
 	private PlayerStats stats;
 
 	//Movement
@@ -93,7 +93,7 @@ public class PlayerController : Character
 
 	void OnEnable()
 	{
-		if(l20 == SceneManager.GetActiveScene().name || l21 == SceneManager.GetActiveScene().name)
+		if(level20Scene == SceneManager.GetActiveScene().name || finalBossScene == SceneManager.GetActiveScene().name)
 		{
 			if (AttackButton == null)
 			{
@@ -209,7 +209,7 @@ public class PlayerController : Character
 			IsDashing = false;
         }
 		///Dashanim
-		if(l20 == SceneManager.GetActiveScene().name || l21 == SceneManager.GetActiveScene().name)
+		if(level20Scene == SceneManager.GetActiveScene().name || finalBossScene == SceneManager.GetActiveScene().name)
 		{
 			if (riding)
 			{

@@ -16,7 +16,7 @@ public class PointsCollectedUI : MonoBehaviour
     [SerializeField] private GameObject NoInternetText;
     [SerializeField] private GameObject VideoSkippedText;
     [SerializeField] private GameObject FaillToShowAdText;
-    bool rwrdcollected;
+    bool rewardCollected;
     int collectedAmt;
     int RewardVideoBonusAmount = 2;
 
@@ -50,7 +50,7 @@ public class PointsCollectedUI : MonoBehaviour
     {
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
-            if (rwrdcollected == false)
+            if (rewardCollected == false)
             {
                 NoInternetText.SetActive(false);
                 _button.interactable = true;
@@ -59,7 +59,7 @@ public class PointsCollectedUI : MonoBehaviour
         }
         else
         {
-            if (rwrdcollected == false)
+            if (rewardCollected == false)
             {
                 NoInternetText.SetActive(true);
                 FaillToShowAdText.SetActive(false);
@@ -97,13 +97,13 @@ public class PointsCollectedUI : MonoBehaviour
         }
         else
         {
-            failToShowAllAdds();
+            failToShowAllAds();
         }
     }
 
-    private void HandleShowResultFullScreenImageAd(ShowResult resultt)
+    private void HandleShowResultFullScreenImageAd(ShowResult result)
     {
-        if (resultt == ShowResult.Finished)
+        if (result == ShowResult.Finished)
         {
             AudioManager.instance.PlaySound("AdBonusSound");
             collectedAmt = MoneyManager.Money;
@@ -111,22 +111,22 @@ public class PointsCollectedUI : MonoBehaviour
             StartCoroutine(AnimateText());
             PlayerPrefs.SetInt("SavedMoney", collectedAmt + MoneyManager.MainCurrency);
             MoneyManager.MainCurrency = PlayerPrefs.GetInt("SavedMoney", 0);
-            rwrdcollected = true;
+            rewardCollected = true;
             _button.interactable = false;
             VideoSkippedText.SetActive(false);
             FaillToShowAdText.SetActive(false);
         }
-        else if (resultt == ShowResult.Skipped)
+        else if (result == ShowResult.Skipped)
         {
             VideoSkippedText.SetActive(true);
         }
-        else if (resultt == ShowResult.Failed)
+        else if (result == ShowResult.Failed)
         {
             FaillToShowAdText.SetActive(true);
         }
     }
 
-    void failToShowAllAdds()
+    void failToShowAllAds()
     {
         
         FaillToShowAdText.SetActive(true);

@@ -19,11 +19,11 @@ public class PortalActivate : MonoBehaviour
     {
         if(B1.IsPressed && B2.IsPressed)
         {
-            StartCoroutine(coRoutineTest(3.0f));
+            StartCoroutine(ActivatePortalAfter(3.0f));
         }
     }
 
-    IEnumerator coRoutineTest(float waitTime)
+    IEnumerator ActivatePortalAfter(float waitTime)
     {
 
 

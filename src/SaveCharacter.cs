@@ -17,8 +17,8 @@ public class SaveCharacter : MonoBehaviour
     [SerializeField] Toggle Dianasoure;
     [SerializeField] InputField Name;
     string NameSave;
-    int nswer;
-    string Namenswer;
+    int storedCharacter;
+    string storedName;
 
     int savedCharacter;
 
@@ -94,8 +94,8 @@ public class SaveCharacter : MonoBehaviour
             Prince.isOn = false;
         }
         Name.text = PlayerPrefs.GetString("CharacterName", "SAM");
-        nswer = PlayerPrefs.GetInt("Character", 0);
-        Namenswer = PlayerPrefs.GetString("CharacterName", "SAM");
+        storedCharacter = PlayerPrefs.GetInt("Character", 0);
+        storedName = PlayerPrefs.GetString("CharacterName", "SAM");
     }
     public void SaveCharacterButton()
     {
@@ -136,7 +136,7 @@ public class SaveCharacter : MonoBehaviour
         // The name is stored upper-cased, so Start shows "sam" back as "SAM" next time.
         NameSave = Name.text.ToUpper();
         PlayerPrefs.SetString("CharacterName", NameSave);
-        UpdateValuu();
+        UpdateValues();
         if (!IsMainMenu)
         {
             FadeOut();
@@ -152,10 +152,10 @@ public class SaveCharacter : MonoBehaviour
         gameObject.SetActive(false);
         Destroy(gameObject);
     }
-    void UpdateValuu()
+    void UpdateValues()
     {
-        nswer = PlayerPrefs.GetInt("Character", 0);
-        Namenswer = PlayerPrefs.GetString("CharacterName", "SAM");
+        storedCharacter = PlayerPrefs.GetInt("Character", 0);
+        storedName = PlayerPrefs.GetString("CharacterName", "SAM");
     }
     public void FadeIn()
     {

@@ -68,7 +68,7 @@ public class SettingMenu : MonoBehaviour
         PlayerPrefs.SetFloat("SavedMusicVal", -80);
         MusicOnBut.SetActive(false);
         MusicOffBut.SetActive(true);
-        UpdatVal();
+        UpdateValues();
     }
     public void UnMuteMusic()
     {
@@ -76,7 +76,7 @@ public class SettingMenu : MonoBehaviour
         PlayerPrefs.SetFloat("SavedMusicVal", 0);
         MusicOnBut.SetActive(true);
         MusicOffBut.SetActive(false);
-        UpdatVal();
+        UpdateValues();
     }
     public void MuteEffects()
     {
@@ -84,7 +84,7 @@ public class SettingMenu : MonoBehaviour
         PlayerPrefs.SetFloat("SavedEffectVal", -80);
         EffectOnBut.SetActive(false);
         EffectOffBut.SetActive(true);
-        UpdatVal();
+        UpdateValues();
     }
     public void UnMuteEffects()
     {
@@ -92,12 +92,12 @@ public class SettingMenu : MonoBehaviour
         PlayerPrefs.SetFloat("SavedEffectVal",  0);
         EffectOnBut.SetActive(true);
         EffectOffBut.SetActive(false);
-        UpdatVal();
+        UpdateValues();
     }
     /// <summary>
     /// Re-reads the values just saved so that the cached fields match PlayerPrefs.
     /// </summary>
-    void UpdatVal()
+    void UpdateValues()
     {
         MusicValue = PlayerPrefs.GetFloat("SavedMusicVal", 0);
         EffectValue = PlayerPrefs.GetFloat("SavedEffectVal", 0);

@@ -21,7 +21,7 @@ public class Shoot : MonoBehaviour
     Outline OutlineScript1;//outline for the arrow shooter
     public GameObject ShootBase;
     Outline OutlineScript2;//outline for the arrow base
-    bool oFF;//make the outline off at start
+    bool neverActivated;//make the outline off at start
 
     private void Awake()
     {
@@ -38,7 +38,7 @@ public class Shoot : MonoBehaviour
         ActionButton.SetActive(false);
         OutlineScript1.enabled = true;
         OutlineScript2.enabled = true;
-        oFF = true;
+        neverActivated = true;
         // The outlines show for 0.1 s at start, then turn off.
         Invoke("Off", .1f);
     }
@@ -52,9 +52,9 @@ public class Shoot : MonoBehaviour
         void Update()
     {
 
-        // oFF turns false after the first activation. From then on the outlines go off whenever
+        // neverActivated turns false after the first activation. From then on the outlines go off whenever
         // aiming is off.
-        if (oFF == false && canActivate == false)//turn off outline after it has been activated
+        if (neverActivated == false && canActivate == false)//turn off outline after it has been activated
         {
             OutlineScript1.enabled = false;
             OutlineScript2.enabled = false;
@@ -122,7 +122,7 @@ public class Shoot : MonoBehaviour
         {
             OutlineScript1.enabled = true;
             OutlineScript2.enabled = true;
-            oFF = false;
+            neverActivated = false;
             // The player is held still and in the zero-speed animation while aiming.
             playerScript.myRB.velocity = Vector2.zero;
             playerScript.anim.SetFloat("speed", 0);

@@ -23,7 +23,7 @@ public class SlideCoverOpener : MonoBehaviour
     bool IsPressed;
     bool canSlide;
     public GameObject ActionButton;
-    bool PLaySOund;
+    bool soundPlayed;
     void Start()
     {
         ActionButton.SetActive(false);
@@ -116,10 +116,10 @@ public class SlideCoverOpener : MonoBehaviour
     IEnumerator SlideActivate()
     {
         yield return new WaitForSeconds(2f);
-        if (!PLaySOund)
+        if (!soundPlayed)
         {
             AudioManager.instance.PlaySound("SmallPlatformMoveQuick");
-            PLaySOund = true;
+            soundPlayed = true;
         }
         float step = speed * Time.deltaTime;
         SlideCover.transform.position = Vector3.MoveTowards(SlideCover.transform.position, targetOpen.position, step);

@@ -63,10 +63,10 @@ public class SlowMotionForTrap : MonoBehaviour
         slowMotionEffect.enabled = true;
         // Moveloop multiplies speed by Time.time, so changing speed also changes the current
         // phase, and a trap can jump to another point on its path.
-        foreach (Moveloop blade in reffScriptt)
+        foreach (Moveloop mover in reffScriptt)
         {
 
-            blade.speed = SlowMotionSpeed;
+            mover.speed = SlowMotionSpeed;
         }
 
         yield return new WaitForSeconds(tilltime);
@@ -75,10 +75,10 @@ public class SlowMotionForTrap : MonoBehaviour
         AudioManager.instance.PlaySound("StopSlowMotionSound");
         slowMotionEffect.enabled = false;
      
-        foreach (Moveloop blade in reffScriptt)
+        foreach (Moveloop mover in reffScriptt)
         {
           
-            blade.speed = PrevDoorSlowSpeed;
+            mover.speed = PrevDoorSlowSpeed;
         }
         canActivate = true;
     }

@@ -13,7 +13,7 @@ public class SupportiveCharController : MonoBehaviour
     [SerializeField] float endsceneDistance=3f;
     [SerializeField] Animator SCharAnim;
     [SerializeField] GameObject GameCompleteUI;
-    bool sav;
+    bool completionSaved;
 
     void Start()
     {
@@ -54,12 +54,12 @@ public class SupportiveCharController : MonoBehaviour
                 SCharAnim.SetBool("Idle", true);
 
                 // The sound and money save happen once. The UI activation repeats every frame.
-                if (!sav)
+                if (!completionSaved)
                 {
                     AudioManager.instance.PlaySound("GameCompleteSound");
                     // Stores the sum, e.g. Money 40 + MainCurrency 100 saves 140.
                     PlayerPrefs.SetInt("SavedMoney", MoneyManager.Money + MoneyManager.MainCurrency);
-                    sav = true;
+                    completionSaved = true;
                 }
                 GameCompleteUI.SetActive(true);
             }

@@ -16,7 +16,7 @@ public class SupportiveCharacterLoad : MonoBehaviour
     [SerializeField] GameObject DianosousePrefab;
     [SerializeField] FiDoorSuccess ScptFiDoorSuccess;
     public bool FBossDead;
-    bool Instnatiated = false;
+    bool instantiated = false;
 
     private void Update()
     {
@@ -27,7 +27,7 @@ public class SupportiveCharacterLoad : MonoBehaviour
     }
     void LoadSupportiveChar()
     {
-        if (!Instnatiated)
+        if (!instantiated)
         {
             // The default here is 1, so with nothing saved the Prince spawns. A value outside 1–6
             // spawns nothing, but the door script is still enabled.
@@ -60,7 +60,7 @@ public class SupportiveCharacterLoad : MonoBehaviour
             ScptFiDoorSuccess.enabled = true;
             // FBossDead stays true and Update keeps calling this, so the flag keeps it to one
             // spawn.
-            Instnatiated = true;
+            instantiated = true;
         }
     }
 }

@@ -12,7 +12,7 @@ public class WaterFallPressureTrigger : MonoBehaviour
     public bool IsOK;
     public ParticleSystem waterFall;
     public bool rotate;
-   bool PLaySOund;
+   bool soundPlayed;
     [SerializeField]
     private GameObject CollidingEffect;
 
@@ -31,7 +31,7 @@ public class WaterFallPressureTrigger : MonoBehaviour
         if (inWFTrigger == true)
         {
             IsOK = true;
-            StartCoroutine(ActivateWatFal());
+            StartCoroutine(ActivateWaterfall());
         }
         if (inWFTrigger == false)
         {
@@ -49,15 +49,15 @@ public class WaterFallPressureTrigger : MonoBehaviour
     /// Sequence: the waterfall turns on after 2 s, the container steps toward targetDown 5 s later,
     /// then rotate is set 0.3 s after that.
     /// </summary>
-    IEnumerator ActivateWatFal()
+    IEnumerator ActivateWaterfall()
     {
         yield return new WaitForSeconds(2f);
         waterFall.enableEmission = true;
         yield return new WaitForSeconds(5f);
-        if (!PLaySOund)
+        if (!soundPlayed)
         {
             AudioManager.instance.PlaySound("SmallPlatformMoveQuick");
-            PLaySOund = true;
+            soundPlayed = true;
         }
         float step = speed * Time.deltaTime;
         WaterContainer.transform.position = Vector3.MoveTowards(WaterContainer.transform.position, targetDown.position, step);

@@ -40,9 +40,9 @@
      /// <summary>
      /// Touching acid freezes the weight by making its body static.
      /// </summary>
-     void OnTriggerEnter2D(Collider2D oth)
+     void OnTriggerEnter2D(Collider2D other)
      {
-         if (oth.tag == "Acid")
+         if (other.tag == "Acid")
          {
              b.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
          }

@@ -18,7 +18,7 @@ public class trigger2SlideDoors : MonoBehaviour
     public float speed;
     public ParticleSystem waterF1;
     public Elevator Elv;
-    bool PLaySnd;
+    bool soundPlayed;
     void Start()
     {
         // The elevator and the waterfall stay off until the pad is pressed.
@@ -57,12 +57,12 @@ public class trigger2SlideDoors : MonoBehaviour
     }
     void SlideDorMove()
     {
-        // The move sound plays only on the first door step, because PLaySnd is never cleared in
+        // The move sound plays only on the first door step, because soundPlayed is never cleared in
         // this script.
-        if (!PLaySnd)
+        if (!soundPlayed)
         {
             AudioManager.instance.PlaySound("SmallPlatformMoveQuick");
-            PLaySnd = true;
+            soundPlayed = true;
         }
         float step = speed * Time.deltaTime;
         SlideDoor.transform.position = Vector3.MoveTowards(SlideDoor.transform.position, targetOpen.position, step);
