@@ -17,7 +17,7 @@ public class Arrow : MonoBehaviour
     {
         // Force is added every frame along local x, so the arrow speeds up in the direction it
         // faces, at a rate that depends on frame rate.
-        rb.AddRelativeForce(new Vector3(ArrowSpeed, 0));
+        rb.AddRelativeForce(new Vector2(ArrowSpeed, 0));
     }
     
 

@@ -220,15 +220,15 @@ public class EnemyBoss : Character
         // the next Update and the flag is cleared, giving one volley of three per attack.
         if (canThrowGrenade)
         {
-            var grenade = Instantiate(grenadePrefab, GrenadeInstantiatePoint.position, GrenadeInstantiatePoint.rotation) as GameObject;
+            var grenade = Instantiate(grenadePrefab, GrenadeInstantiatePoint.position, GrenadeInstantiatePoint.rotation);
             // Direction (localScale.x, 1) aims 45 degrees up toward the facing side when the x
             // scale is ±1. The three force values only change how far each grenade flies.
             grenade.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.localScale.x, 1) * GrenadeThrowForce;
 
-            var grenade1 = Instantiate(grenadePrefab, GrenadeInstantiatePoint.position, GrenadeInstantiatePoint.rotation) as GameObject;
+            var grenade1 = Instantiate(grenadePrefab, GrenadeInstantiatePoint.position, GrenadeInstantiatePoint.rotation);
             grenade1.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.localScale.x, 1) * GrenadeThrowForce1;
 
-            var grenade2 = Instantiate(grenadePrefab, GrenadeInstantiatePoint.position, GrenadeInstantiatePoint.rotation) as GameObject;
+            var grenade2 = Instantiate(grenadePrefab, GrenadeInstantiatePoint.position, GrenadeInstantiatePoint.rotation);
             grenade2.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.localScale.x, 1) * GrenadeThrowForce2;
 
             canThrowGrenade = false;

@@ -11,7 +11,7 @@ public class LO_RadialSlider : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        currentValue = baseSlider.value / 1;
+        currentValue = baseSlider.value;
         // Unity clamps fillAmount to 0..1, so slider values outside that range saturate.
         sliderImage.fillAmount = currentValue;
     }

@@ -375,8 +375,7 @@ public class PlayerController : Character
 		if (anim.GetCurrentAnimatorStateInfo(0).IsName(atkState) && run)
 		{
 			run = false;
-			float time = anim.GetCurrentAnimatorStateInfo(0).length;
-			StartCoroutine(waitEnd(time));
+			StartCoroutine(waitEnd(anim.GetCurrentAnimatorStateInfo(0).length));
 		}
 	}
 

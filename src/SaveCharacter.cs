@@ -180,9 +180,7 @@ public class SaveCharacter : MonoBehaviour
             timeSinceStarted = Time.time - _timeStartedLerping;
             percentageComplete = timeSinceStarted / lerpTime;
 
-            float currentValue = Mathf.Lerp(start, end, percentageComplete);
-
-            cg.alpha = currentValue;
+            cg.alpha = Mathf.Lerp(start, end, percentageComplete);
 
             if (percentageComplete >= 1) break;
 

@@ -31,8 +31,7 @@ public class SceneFader : MonoBehaviour
         while (t > 0)
         {
             t -= Time.deltaTime;
-            float a = curve.Evaluate(t);
-            img.color = new Color(0f, 0f, 0f, a);
+            img.color = new Color(0f, 0f, 0f, curve.Evaluate(t));
             yield return 0;
         }
     }
@@ -46,8 +45,7 @@ public class SceneFader : MonoBehaviour
         while (t < 1)
         {
             t += Time.deltaTime;
-            float a = curve.Evaluate(t);
-            img.color = new Color(0f, 0f, 0f, a);
+            img.color = new Color(0f, 0f, 0f, curve.Evaluate(t));
             yield return 0;
         }
         SceneManager.LoadScene(scene);
@@ -62,8 +60,7 @@ public class SceneFader : MonoBehaviour
         while (t < 1)
         {
             t += Time.deltaTime;
-            float a = curve.Evaluate(t);
-            img.color = new Color(0f, 0f, 0f, a);
+            img.color = new Color(0f, 0f, 0f, curve.Evaluate(t));
             yield return 0;
 
         }

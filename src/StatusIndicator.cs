@@ -13,9 +13,7 @@ public class StatusIndicator : MonoBehaviour
 
     public void SetHealth(int _cur, int _max)
     {
-        float _value = (float)_cur / _max;
-
-        healthBar.fillAmount = _value;
+        healthBar.fillAmount = (float)_cur / _max;
         healthText.text = _cur + "/" + _max;
     }
 }

@@ -38,9 +38,7 @@ public class SupportiveCharController : MonoBehaviour
         if (engagueBool)
         {
             SCharAnim.SetBool("Idle", false);
-            Vector3 Distance;
-
-            Distance = traget.position - transform.position;
+            Vector3 Distance = traget.position - transform.position;
             if (Distance.magnitude >= endsceneDistance)
             {
                 SCharAnim.SetBool("IsWalking", true);
