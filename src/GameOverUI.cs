@@ -63,7 +63,7 @@ public class GameOverUI : MonoBehaviour
         AudioManager.instance.PlaySound("MenuButton");
         sceneFader.StartCoroutine(sceneFader.FadeOutRespawn());
         LO_LoadingScreen.prefabName = prefbToLoad;
-        LO_LoadingScreen.LoadScene("Menu");
+        LO_LoadingScreen.LoadScene(menuSceneName);
         if (Advertisement.IsReady("fullscreenimagead"))
         {
             ShowAd();

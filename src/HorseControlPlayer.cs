@@ -107,7 +107,7 @@ public class HorseControlPlayer : MonoBehaviour
 
             Invoke("BUTonOff", 0.2f);
 
-            anim.SetFloat("Forward", Mathf.Abs(1));
+            anim.SetFloat("Forward", 1f);
             grounded = Physics2D.IsTouchingLayers(myCollider, whatIsGround);
 
             #region Buttons Horse speed
@@ -167,7 +167,7 @@ public class HorseControlPlayer : MonoBehaviour
         {
             pl.playerControlled = false;
             AudioManager.instance.StopSound("HorseRunSound");
-            anim.SetFloat("Forward", Mathf.Abs(0));
+            anim.SetFloat("Forward", 0f);
             myRigidbody.velocity = Vector3.zero;
         }
 
@@ -183,7 +183,7 @@ public class HorseControlPlayer : MonoBehaviour
 
         if (StopActionBCheck == true)
         {
-            anim.SetFloat("Forward", Mathf.Abs(0));
+            anim.SetFloat("Forward", 0f);
             myRigidbody.velocity = Vector3.zero;
             StopActionBut.SetActive(true);
             AudioManager.instance.StopSound("HorseRunSound");

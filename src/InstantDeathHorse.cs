@@ -88,7 +88,6 @@ public class InstantDeathHorse : MonoBehaviour
             plContainer.pl.mount = null;
             plContainer.pl.hcp.playerControlled = false;
             plContainer.pl.riding = false;
-            plContainer.pl.mounted = false;
             plContainer.pl.transform.parent = null;
             plContainer.pl.myRB.isKinematic = false;
             plContainer.pl.DamagePlayer(999999);

@@ -352,7 +352,7 @@ public class PlayerController : Character
 
 	void HandleAttackInput()
 	{
-		if (!cancelAttack && CrossPlatformInputManager.GetButtonDown("Attack") && attack == true && !cancelAttack)
+		if (!cancelAttack && CrossPlatformInputManager.GetButtonDown("Attack") && attack == true)
 		{
 			if (atk == 1)
 			{

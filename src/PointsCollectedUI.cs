@@ -73,7 +73,7 @@ public class PointsCollectedUI : MonoBehaviour
 
     IEnumerator AnimateText()
     {
-        pointText.text = 0 + "";
+        pointText.text = "0";
         point = 0;
 
         yield return new WaitForSeconds(0.7f);
@@ -107,7 +107,7 @@ public class PointsCollectedUI : MonoBehaviour
         {
             AudioManager.instance.PlaySound("AdBonusSound");
             collectedAmt = MoneyManager.Money;
-            MoneyManager.Money = MoneyManager.Money *= RewardVideoBonusAmount;
+            MoneyManager.Money *= RewardVideoBonusAmount;
             StartCoroutine(AnimateText());
             PlayerPrefs.SetInt("SavedMoney", collectedAmt + MoneyManager.MainCurrency);
             MoneyManager.MainCurrency = PlayerPrefs.GetInt("SavedMoney", 0);
